@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// Sent on "scores" with no data.
+/// </summary>
+[Serializable]
+public class MessageScoresUpdated : Message
+{
+    public MessageScoresUpdated() : base("scores") {
+  }
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Start and Update are empty, so this component has no effect.
+/// </summary>
+public class PreviewClass : MonoBehaviour{
+
+	public new void Start (){
+		
+	}
+	
+	public new void Update (){
+		
+	}
+	
+	public  new void Main (){}
+}
