@@ -185,7 +185,7 @@ public class BGManager : MonoBehaviour
 	}
 	
 	
-	public virtual void SetBackground(string bgID, bool previewOnly)
+	public virtual void SetBackground(string bgID, bool useInterstitialIndex)
 	{
 		
 		// An unknown ID resolves to index 0, so it loads the first background's file.
@@ -226,7 +226,7 @@ public class BGManager : MonoBehaviour
 		
 		// A preview replaces the shown background without storing it, so the next prefs read
 		// restores the saved choice.
-		if (!previewOnly) {
+		if (!useInterstitialIndex) {
 			PlayerPrefs.SetString(const_current_bg_pref,bgID);
 		}
 		

@@ -53,8 +53,8 @@ public class ColorTileDynamic : MonoBehaviour{
 	/// <summary>
 	/// The indicator is optional, so null is allowed here.
 	/// </summary>
-	public virtual void SetIndicatorActive( bool b ){
-		if(defaultIndicator) defaultIndicator.SetActive(b);
+	public virtual void SetIndicatorActive( bool value ){
+		if(defaultIndicator) defaultIndicator.SetActive(value);
 	}
 
 	public virtual void Update () {

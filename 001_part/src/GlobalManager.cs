@@ -9,7 +9,7 @@ public class GlobalManager : MonoBehaviour
 	public virtual void Start ()
 	{
 		// Keeps this object alive when a new scene loads.
-		Object.DontDestroyOnLoad(gameObject);
+		UnityEngine.Object.DontDestroyOnLoad(gameObject);
 	}
 	
 	public virtual void Update ()

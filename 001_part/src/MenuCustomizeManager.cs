@@ -242,7 +242,7 @@ public class MenuCustomizeManager : MonoBehaviour
 				}
 				spriteRenderer4.sprite = (Resources.Load((string)obj8, typeof(Sprite)) as Sprite);
 			}
-			backgroundTile.SetBuyIconActive(value: true);
+			backgroundTile.SetBuyIconActive(which: true);
 			array.Add(backgroundTile.gameObject);
 		}
 		backgroundChooser.LoadThumbs(array.ToBuiltin(typeof(GameObject)) as GameObject[]);
