@@ -85,6 +85,24 @@ namespace UnityEngine
 			foreach (Transform t in go.transform.children.ToArray()) Broadcast(t.gameObject, method, value);
 		}
 
+		/// <summary>As Unity's serializer leaves a script's fields: no null string, array, list or
+		/// serializable class among its public and [SerializeField] fields.</summary>
+		internal static void SerializedDefaults(object o)
+		{
+			if (o.GetType().Assembly == typeof(Host).Assembly) return;
+			for (Type t = o.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) || f.IsNotSerialized || f.IsInitOnly || f.GetValue(o) != null) continue;
+					Type ft = f.FieldType;
+					if (ft == typeof(string)) f.SetValue(o, "");
+					else if (ft.IsArray) f.SetValue(o, System.Array.CreateInstance(ft.GetElementType(), 0));
+					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(o, Activator.CreateInstance(ft));
+					else if (ft.IsClass && ft.IsDefined(typeof(SerializableAttribute), false) && ft.Namespace == null && !typeof(Object).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null)
+						f.SetValue(o, Activator.CreateInstance(ft));
+				}
+		}
+
 		/// <summary>Awake and OnEnable for each component of an active tree that has not had them.</summary>
 		internal static void Wake(GameObject go)
 		{
@@ -150,7 +168,9 @@ namespace UnityEngine
 			catch (TargetInvocationException e)
 			{
 				// As in Unity, a script's exception is logged and the frame goes on.
-				Debug.LogError(e.InnerException.GetType().Name + ": " + e.InnerException.Message + "\n" + e.InnerException.StackTrace);
+				Exception inner = e.InnerException;
+				while (inner is TargetInvocationException && inner.InnerException != null) inner = inner.InnerException;
+				Debug.LogError(inner.GetType().Name + ": " + inner.Message + "\n" + inner.StackTrace);
 				return;
 			}
 			if (result is IEnumerator) StartCoroutine(b, (IEnumerator)result);

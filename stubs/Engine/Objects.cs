@@ -232,6 +232,7 @@ namespace UnityEngine
 		public Component AddComponent(Type componentType)
 		{
 			Component c = (Component)Activator.CreateInstance(componentType, true);
+			Host.SerializedDefaults(c);
 			c.gameObject = this;
 			components.Add(c);
 			if (activeInHierarchy) Host.Wake(this);

@@ -11,6 +11,7 @@ public static partial class Scenes
 	public static void RegisterAll()
 	{
 		Host.RegisterScene(Startup, BuildStartup);
+		RegisterBackgrounds();
 		Host.RegisterScene("Game", Camera0);
 		Host.RegisterScene("Menu Progress Intro", Camera0);
 	}
@@ -53,12 +54,67 @@ public static partial class Scenes
 
 	// ---- the startup scene ----
 
+	/// <summary>A MenuButton with a collider, sending myMessage to target and/or loading a level.</summary>
+	public static MenuButton Button(string name, GameObject parent, float x, float y, string message = "", GameObject target = null, string level = "", float w = 200, float h = 80)
+	{
+		GameObject go = Box(Obj(name, parent, x, y), w, h);
+		Add<TextMesh>(go).text = name;
+		MenuButton b = Add<MenuButton>(go);
+		Add<InputCombiner>(go);
+		b.myMessage = message;
+		b.messageTarget = target;
+		b.levelToLoad = level;
+		return b;
+	}
+
+	/// <summary>Silent clips under the names the game's code uses.</summary>
+	public static AudioClip Clip(string name, float seconds = 1) { return new AudioClip(name, seconds); }
+
+	public static AudioSource Song(GameObject parent, string name, float seconds)
+	{
+		AudioSource a = Obj<AudioSource>(name, parent);
+		a.clip = Clip(name, seconds);
+		return a;
+	}
+
+	// ---- the startup scene: StartupManager and the managers that live across scenes ----
+
+	public static ModalAlert ModalAlertPrefab()
+	{
+		GameObject root = Obj("ModalAlert");
+		ModalAlert alert = Add<ModalAlert>(root);
+		alert.header = Text("AlertHeader", root, 0, 120);
+		alert.body = Text("AlertBody", root, 0, 40);
+		Button("OK", root, 0, -120, "OnOKButton", root);
+		Prefab(root);
+		return alert;
+	}
+
 	static void BuildStartup()
 	{
 		Camera0();
 		Obj<StartupManager>("StartupManager");
-		GameObject messenger = Obj("Messenger");
-		Add<Messenger>(messenger);
-		Add<GlobalManager>(messenger);
+		GameObject globals = Obj("Globals");
+		Add<DoNotDestroy>(globals);
+		Add<Messenger>(Obj("Messenger", globals));
+		Add<InterSceneCommunicator>(Obj("InterSceneCommunicator", globals));
+		Add<ColorManager>(Obj("ColorManager", globals));
+		Add<BlockStyleManager>(Obj("BlockStyleManager", globals));
+		Add<BGManager>(Obj("BGManager", globals));
+		Add<AlertManager>(Obj("AlertManager", globals)).modalAlertPrefab = ModalAlertPrefab();
+		Add<FeatManager>(Obj("FeatManager", globals));
+		GameObject services = Obj("GoogleManager", globals);
+		Add<GoogleManagerJS>(services);
+		Add<PurchaseManager>(Obj("PurchaseManager", globals));
+		Add<AppleStoreKitManager>(Obj("AppleStoreKitManager", globals));
+		GameObject sound = Obj("SoundManager", globals);
+		Add<AudioSource>(sound);
+		SoundManager sm = Add<SoundManager>(sound);
+		sm.bgMusicList = new[] { Song(sound, "music_main_theme", 150), Song(sound, "music_eight_2_eight", 140) };
+		sm.bgMusicListNames = new[] { "Main Theme", "Eight 2 Eight" };
+		sm.bgMusicListPrefs = new[] { "music_main_theme", "music_eight_2_eight" };
+		sm.bgMusicListAutoUnlocks = new[] { "music_main_theme" };
+		foreach (System.Reflection.FieldInfo f in typeof(SoundManager).GetFields())
+			if (f.FieldType == typeof(AudioClip)) f.SetValue(sm, Clip(f.Name));
 	}
 }

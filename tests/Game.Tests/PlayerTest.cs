@@ -26,6 +26,7 @@ public abstract class PlayerTest : IDisposable
 	{
 		Host.Reset();
 		PlayerPrefs.Use(prefs);
+		Scenes.RegisterAll();
 		Host.LoadScene(Scenes.Startup);
 		Host.Frame();
 	}
