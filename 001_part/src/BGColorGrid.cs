@@ -132,9 +132,8 @@ public class BGColorGrid : MonoBehaviour
 	public virtual void UpdateRandomTileColor()
 	{
 		
-		// Integer Random.Range excludes its upper bound, so the last tile in the array is never
-		// picked here.
-		int randomTileIndex = UnityEngine.Random.Range(0, tiles.Length-1);
+		// Integer Random.Range excludes its upper bound, so every tile in the array can be picked.
+		int randomTileIndex = UnityEngine.Random.Range(0, tiles.Length);
 		
 		
 		float r = UnityEngine.Random.Range(colorMinR,colorMaxR);

@@ -25,8 +25,7 @@ public class FeatDisplay : MonoBehaviour{
 		
 		int currentLevel = featManager.GetCurrentFeatLevel();
 		if(label != null) label.text = "" +currentLevel+ " | "+featManager.NameForFeatLevel(currentLevel);
-		// The misspelling "Pogress" appears on screen as written.
-		if(levelLabel != null) levelLabel.text = "Pogress Rank " +currentLevel+ ":";
+		if(levelLabel != null) levelLabel.text = "Progress Rank " +currentLevel+ ":";
 		if(rankLabel != null) rankLabel.text = featManager.NameForFeatLevel(currentLevel);
 		// Slot i shows the feat at index i of the current level, so the manager must supply one
 		// for each label.

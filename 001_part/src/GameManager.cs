@@ -714,6 +714,7 @@ public class GameManager : MonoBehaviour
             sendStasisBlocks();
         else if (!isOvertime)
         {
+            sendTimer -= Time.deltaTime;
             // A new block is sent when any one of three things holds: the send timer has run out,
             // the board is empty, or the newest block has fallen clear of the drop point. Clear
             // means its top is below dropHeight minus half its height minus sendBuffer. The last
@@ -1459,9 +1460,9 @@ public class GameManager : MonoBehaviour
         PlayerPrefs.SetInt("PostGameTotalBlocks", countBlocks);
         PlayerPrefs.SetInt("PostGameTotalSeconds", (int) gameTime);
         float pointsPerBlock = 0f;
-        // Integer division: 155 points over 4 blocks stores 38, not 38.75.
+        // 155 points over 4 blocks stores 38.75.
         if (countBlocks > 0)
-            pointsPerBlock = score / countBlocks;
+            pointsPerBlock = (float) score / countBlocks;
         PlayerPrefs.SetFloat("PostGamePointsPerBlock", pointsPerBlock);
         float tapsPerSecond = 0f;
         if (!(gameTime <= 0))

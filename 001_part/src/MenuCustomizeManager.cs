@@ -468,14 +468,14 @@ public class MenuCustomizeManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Only the background chooser is cleared before the rebuild. InitializeElements then adds new
-	/// color thumbs on top of the old ones.
+	/// Both choosers are cleared before the rebuild, so InitializeElements adds each thumb once.
 	/// </summary>
 	public virtual void OnEverythingPurchased()
 	{
 		Debug.Log("OnEverythingPurchased");
 		bgManager.SetBackground(bgManager.GetCurrentBackground(), useInterstitialIndex: false);
 		backgroundChooser.DeleteThumbs();
+		colorChooser.DeleteThumbs();
 		InitializeElements();
 		HighlightCurrentThumb();
 	}

@@ -215,9 +215,8 @@ public class SwipeTiles : MonoBehaviour
     }
     public virtual void ApplyTile()
     {
-        // This indexes tiles, not tileList. The two only agree while no null slot precedes the
-        // selected one.
-        Component[] buttons = ((Component)(tiles[tSel])).GetComponentsInChildren(typeof(MenuButton));
+        // tSel indexes tileList, which skips the null slots of tiles.
+        Component[] buttons = ((Component)(tileList[tSel])).GetComponentsInChildren(typeof(MenuButton));
         for (int buttonIndex = 0; buttonIndex < buttons.Length; ++ buttonIndex)
         {
             MenuButton button = (MenuButton)buttons[buttonIndex];
