@@ -20,4 +20,22 @@ public class GoogleManagerJS : MonoBehaviour
 		// Sends an empty method name; no receiver handles this as written.
 		this.gameObject.SendMessage(string.Empty);
 	}
+
+	public virtual void BuyAndroidEverything ()
+	{
+		if (GoogleBilling.Purchase("iapEverything"))
+			((PurchaseManager)FindObjectOfType(typeof(PurchaseManager))).ManageEverythingPurchased();
+	}
+
+	public virtual void BuyAndroidBackgroundWithID (string bgID)
+	{
+		if (GoogleBilling.Purchase(bgID))
+			((PurchaseManager)FindObjectOfType(typeof(PurchaseManager))).ManageBackgroundPurchased(bgID);
+	}
+
+	public virtual void BuyAndroidSongWithID (string songID)
+	{
+		if (GoogleBilling.Purchase(songID))
+			((PurchaseManager)FindObjectOfType(typeof(PurchaseManager))).ManageSongPurchased(songID);
+	}
 }

@@ -18,6 +18,8 @@ public abstract class PlayerTest : IDisposable
 		UnityEngine.Random.Seed(1);
 		PlayerPrefs.Use(prefs);
 		Debug.output = s => log.Add(s);
+		EasyStoreKit.Reset();
+		GoogleBilling.Reset();
 		Scenes.RegisterAll();
 	}
 
