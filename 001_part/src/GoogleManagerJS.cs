@@ -17,7 +17,46 @@ public class GoogleManagerJS : MonoBehaviour
 	
 	public virtual void ManageShowLeaderboards ()
 	{
-		// Sends an empty method name; no receiver handles this as written.
-		this.gameObject.SendMessage(string.Empty);
+		this.gameObject.SendMessage("ShowLeaderboards");
+	}
+	
+	public virtual void ReportHighScore (int score)
+	{
+		GooglePlayGames.SubmitScore("High Score", score);
+	}
+	
+	public virtual void ReportHighScoreM (int count)
+	{
+		GooglePlayGames.SubmitScore("Massives", count);
+	}
+	
+	public virtual void ReportHighScoreSM (int count)
+	{
+		GooglePlayGames.SubmitScore("Supermassives", count);
+	}
+	
+	public virtual void ReportHighScoreAC (int count)
+	{
+		GooglePlayGames.SubmitScore("All Clears", count);
+	}
+	
+	public virtual void ReportHighScore4x (int count)
+	{
+		GooglePlayGames.SubmitScore("4x Combos", count);
+	}
+	
+	public virtual void ReportHighScore5x (int count)
+	{
+		GooglePlayGames.SubmitScore("5x Combos", count);
+	}
+	
+	public virtual void ReportRankAchieved (int rank)
+	{
+		GooglePlayGames.UnlockAchievement("rank_" + rank);
+	}
+	
+	public virtual void ShowLeaderboards ()
+	{
+		GooglePlayGames.ShowLeaderboards();
 	}
 }

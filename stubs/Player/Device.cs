@@ -49,7 +49,7 @@ public static class Device
 		if (r != null && !r.enabled) return false;
 		if (Text(go) != null) return true;
 		SpriteRenderer s = r as SpriteRenderer;
-		return (s != null && s.sprite != null) || go.GetComponent(typeof(exSprite)) != null;
+		return (s != null && s.sprite != null) || (go.GetComponent(typeof(exSprite)) is Behaviour e && e.enabled);
 	}
 
 	/// <summary>The screen's stand-in: the scene's name, then each active object showing text or a

@@ -12,6 +12,7 @@ public static partial class Scenes
 	{
 		Host.RegisterScene(Startup, BuildStartup);
 		RegisterBackgrounds();
+		RegisterFeats();
 		Host.RegisterScene("Game", Camera0);
 		Host.RegisterScene("Menu Progress Intro", Camera0);
 	}
@@ -86,6 +87,18 @@ public static partial class Scenes
 		alert.header = Text("AlertHeader", root, 0, 120);
 		alert.body = Text("AlertBody", root, 0, 40);
 		Button("OK", root, 0, -120, "OnOKButton", root);
+		// the rank alert's badges (old rank and new rank), hidden until SetRank
+		alert.newRankObject = Obj("NewRank", root);
+		alert.newRankObject.SetActive(false);
+		alert.newRankImage = Obj<RankImageOrTextCurrent>("NewRankImage", alert.newRankObject, 0, -10);
+		Add<SpriteRenderer>(alert.newRankImage.gameObject);
+		alert.newRankText = Add<RankImageOrTextCurrent>(Text("NewRankName", alert.newRankObject, 0, -60).gameObject);
+		alert.oldRankObject = Obj("OldRank", root);
+		alert.oldRankObject.SetActive(false);
+		alert.oldRankImage = Obj<RankImageOrTextCurrent>("OldRankImage", alert.oldRankObject, 0, -10);
+		alert.oldRankImageMesh = Add<SpriteRenderer>(alert.oldRankImage.gameObject);
+		alert.oldRankTextMeshA = alert.oldRankTextMeshB = Text("OldRankName", alert.oldRankObject, 0, -60);
+		alert.oldRankText = Add<RankImageOrTextCurrent>(alert.oldRankTextMeshA.gameObject);
 		Prefab(root);
 		return alert;
 	}
