@@ -217,11 +217,18 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Keeps the state it was asked to play; nothing animates.</summary>
+	/// <summary>Keeps the state it was asked to play; nothing animates: a state's clip, where the
+	/// player gave one, jumps to its last frame.</summary>
 	public class Animator : Behaviour
 	{
 		internal string state;
-		public void Play(string stateName) { state = stateName; }
+		internal readonly System.Collections.Generic.Dictionary<string, Action> clips = new System.Collections.Generic.Dictionary<string, Action>();
+		public void Play(string stateName)
+		{
+			state = stateName;
+			Action clip;
+			if (clips.TryGetValue(stateName, out clip)) clip();
+		}
 	}
 
 	public class ParticleSystem : Component
