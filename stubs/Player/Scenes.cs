@@ -15,7 +15,7 @@ public static partial class Scenes
 		RegisterStore();
 		RegisterFeats();
 		Host.RegisterScene("Game", Camera0);
-		Host.RegisterScene("Menu Progress Intro", Camera0);
+		RegisterMenus();
 	}
 
 	// ---- helpers ----
