@@ -69,6 +69,8 @@ public static partial class Scenes
 		MenuNewContent m = Obj<MenuNewContent>("MenuNewContent");
 		m.ownedVersion = Text("Owned", null, 0, 200, "New backgrounds and music: yours already!").gameObject;
 		m.buyVersion = Text("Buy", null, 0, 200, "New backgrounds and music: see Customize").gameObject;
+		Button("Buy Everything", m.buyVersion, 0, -150).buyEverything = true;
+		Button("Restore Purchases", m.buyVersion, 0, -250).restorePurchases = true;
 		Text("NewContentTitle", null, 0, 350, "New content!");
 		Button("OK", null, 0, -300, "OKPressed", m.gameObject);
 	}

@@ -10,8 +10,9 @@ public class PurchaseTests : PlayerTest
 	public void AnUnpaidBuyLeavesTheContentLocked()
 	{
 		Launch();
-		Scenes.Button("Buy Everything", null, 0, 0).buyEverything = true;
-		Wait(0.1f);
+		Launch();
+		Wait(10);
+		Assert.Equal("Menu New Content", Scene);
 		Tap("Buy Everything");
 		Assert.Contains("[billing] purchase iapEverything: not completed, unpaid", log);
 		Assert.Equal(0, PlayerPrefs.GetInt("iapEverything"));
