@@ -65,7 +65,9 @@ public static class Device
 			Vector3 p = cam == null ? go.transform.position : cam.WorldToScreenPoint(go.transform.position);
 			if (p.x < -100 || p.x > UnityEngine.Screen.width + 100 || p.y < -100 || p.y > UnityEngine.Screen.height + 100) continue;
 			string text = Text(go);
-			sb.AppendLine("  " + go.name + " at (" + Math.Round(p.x) + ", " + Math.Round(p.y) + ")" + (text != null ? ": \"" + text.Replace("\n", "\\n") + "\"" : ""));
+			SpriteRenderer sprite = (SpriteRenderer)go.GetComponent(typeof(SpriteRenderer));
+			sb.AppendLine("  " + go.name + " at (" + Math.Round(p.x) + ", " + Math.Round(p.y) + ")" + (text != null ? ": \"" + text.Replace("\n", "\\n") + "\"" : "")
+				+ (text == null && sprite != null && sprite.sprite != null && sprite.sprite.name != "" ? " [" + sprite.sprite.name + "]" : ""));
 		}
 		foreach (KeyValuePair<Rect, string> g in GUI.shown)
 			sb.AppendLine("  gui at (" + g.Key.x + ", " + (UnityEngine.Screen.height - g.Key.y) + "): " + g.Value);

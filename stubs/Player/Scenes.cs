@@ -13,6 +13,7 @@ public static partial class Scenes
 		Host.RegisterScene(Startup, BuildStartup);
 		RegisterBackgrounds();
 		RegisterStore();
+		RegisterCustomize();
 		Host.RegisterScene("Game", Camera0);
 		Host.RegisterScene("Menu Progress Intro", Camera0);
 	}
