@@ -136,7 +136,17 @@ namespace UnityEngine
 			return !b.destroyed && b.enabledSelf && b.go.activeInHierarchy && !b.go.IsAsset;
 		}
 
+		static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> methods = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
+
 		internal static MethodInfo FindMethod(Type type, string name)
+		{
+			MethodInfo found;
+			KeyValuePair<Type, string> key = new KeyValuePair<Type, string>(type, name);
+			if (!methods.TryGetValue(key, out found)) methods[key] = found = LookUp(type, name);
+			return found;
+		}
+
+		static MethodInfo LookUp(Type type, string name)
 		{
 			for (; type != null && type != typeof(MonoBehaviour); type = type.BaseType)
 			{

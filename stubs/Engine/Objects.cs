@@ -127,6 +127,7 @@ namespace UnityEngine
 			result = value;
 			if (value == null) return true;
 			Type vt = value.GetType();
+			if (value is Material) { result = new Material { color = ((Material)value).color }; return true; }
 			if (value is Object)
 			{
 				Object mapped;

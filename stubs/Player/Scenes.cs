@@ -14,6 +14,7 @@ public static partial class Scenes
 		RegisterBackgrounds();
 		RegisterStore();
 		RegisterFeats();
+		RegisterCustomize();
 		Host.RegisterScene("Game", Camera0);
 		RegisterMenus();
 	}
