@@ -51,6 +51,7 @@ namespace UnityEngine
 	{
 		Material m;
 		bool on = true;
+		[NonSerialized] internal bool visible;
 		internal Bounds localBounds = new Bounds(new Vector3(0, 0, 0), new Vector3(1, 1, 0));
 		public bool enabled { get { return on; } set { on = value; } }
 		public Material material { get { return m ?? (m = new Material()); } set { m = value; } }

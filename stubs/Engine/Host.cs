@@ -239,6 +239,7 @@ namespace UnityEngine
 			}
 			foreach (Coroutine c in coroutines.ToArray()) if (Ready(c, false)) { c.waitFor = null; Step(c); }
 			Run(b => b.lifecycleStarted, "LateUpdate");
+			SendVisibility();
 			GUI.BeginFrame();
 			Run(b => b.lifecycleStarted, "OnGUI");
 			foreach (Coroutine c in coroutines.ToArray()) if (Ready(c, true)) { c.endOfFrame = false; Step(c); }
@@ -254,6 +255,25 @@ namespace UnityEngine
 				string level = pendingLevel;
 				pendingLevel = null;
 				LoadScene(level);
+			}
+		}
+
+		/// <summary>OnBecameVisible to each object whose enabled renderer has come into the camera's view.</summary>
+		static void SendVisibility()
+		{
+			Camera cam = Camera.main;
+			foreach (GameObject go in objects.ToArray())
+			{
+				Renderer r = go.destroyed ? null : go.renderer;
+				if (r == null) continue;
+				bool seen = false;
+				if (cam != null && r.enabled && go.activeInHierarchy)
+				{
+					Vector3 mn = cam.WorldToScreenPoint(r.bounds.min), mx = cam.WorldToScreenPoint(r.bounds.max);
+					seen = mn.x <= Screen.width && mx.x >= 0 && mn.y <= Screen.height && mx.y >= 0;
+				}
+				if (seen && !r.visible) go.SendMessage("OnBecameVisible", SendMessageOptions.DontRequireReceiver);
+				r.visible = seen;
 			}
 		}
 

@@ -24,7 +24,12 @@ namespace UnityEngine
 		public bool allowSceneActivation
 		{
 			get { return activate; }
-			set { activate = value; if (value && level != null) Host.pendingLevel = level; }
+			set
+			{
+				activate = value;
+				// Held back, the level waits: it is built only once activation is allowed.
+				if (level != null) Host.pendingLevel = value ? level : Host.pendingLevel == level ? null : Host.pendingLevel;
+			}
 		}
 	}
 
@@ -239,7 +244,7 @@ namespace UnityEngine
 
 		public static Touch[] touches { get { return current; } }
 		public static Vector3 mousePosition { get { return mouse; } }
-		public static bool GetMouseButton(int button) { return button == 0 && (held || released); }
+		public static bool GetMouseButton(int button) { return button == 0 && held; }
 		public static bool GetKeyDown(string name) { return keysDown.Contains(name); }
 		public static bool GetKeyUp(string name) { return keysUp.Contains(name); }
 		public static bool GetButtonDown(string buttonName) { return false; }

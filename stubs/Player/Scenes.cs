@@ -12,6 +12,7 @@ public static partial class Scenes
 	{
 		Host.RegisterScene(Startup, BuildStartup);
 		RegisterBackgrounds();
+		RegisterDev();
 		Host.RegisterScene("Game", Camera0);
 		Host.RegisterScene("Menu Progress Intro", Camera0);
 	}
