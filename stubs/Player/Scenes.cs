@@ -15,6 +15,7 @@ public static partial class Scenes
 		RegisterStore();
 		RegisterFeats();
 		RegisterCustomize();
+		RegisterDev();
 		Host.RegisterScene("Game", Camera0);
 		RegisterMenus();
 	}
