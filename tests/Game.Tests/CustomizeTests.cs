@@ -105,7 +105,6 @@ public class CustomizeTests : PlayerTest
 	public void EveryBackgroundRunsAndTakesTheHypeMessages()
 	{
 		Launch();
-		Host.errors.Clear();
 		BGManager bgm = Find<BGManager>();
 		for (int i = 0; i < bgm.GetTotalBackgroundCount(); i++)
 		{

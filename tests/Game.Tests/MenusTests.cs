@@ -23,7 +23,7 @@ public class MenusTests : PlayerTest
 		Launch();
 		Wait(11);
 		Assert.Equal("Menu Main", Scene);
-		Assert.DoesNotContain(Host.errors, e => !e.Contains("ReportRankAchieved"));
+		Assert.Empty(Host.errors);
 	}
 
 	[Fact]

@@ -17,6 +17,6 @@ public class MessengerTests : PlayerTest
 		Assert.DoesNotContain("BGManager: BGHypeLevel 4", log);
 		Wait(0.1f);
 		Assert.Contains("BGManager: BGHypeLevel 4", log);
-		Assert.Empty(Host.errors.Where(e => !e.Contains("ReportRankAchieved")));
+		Assert.Empty(Host.errors);
 	}
 }

@@ -42,7 +42,7 @@ public class WidgetsTests : PlayerTest
 		Tap("ResetFeatLevel");
 		Assert.Equal(1, feats.GetCurrentFeatLevel());
 		Assert.Equal(0, PlayerPrefs.GetInt("arcade_F_playonceAchieved"));
-		Assert.DoesNotContain(Host.errors, e => !e.Contains("ReportRankAchieved"));
+		Assert.Empty(Host.errors);
 	}
 
 	[Fact]
@@ -368,6 +368,6 @@ public class WidgetsTests : PlayerTest
 		Find<LoadLevelAsync>().SendMessage("SwitchLevel");
 		Wait(0.1f);
 		Assert.Equal("Next", Scene);
-		Assert.DoesNotContain(Host.errors, e => !e.Contains("ReportRankAchieved"));
+		Assert.Empty(Host.errors);
 	}
 }
