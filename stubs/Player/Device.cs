@@ -49,7 +49,14 @@ public static class Device
 		if (r != null && !r.enabled) return false;
 		if (Text(go) != null) return true;
 		SpriteRenderer s = r as SpriteRenderer;
-		return (s != null && s.sprite != null) || go.GetComponent(typeof(exSprite)) != null;
+		return (s != null && s.sprite != null) || (go.GetComponent(typeof(exSprite)) is Behaviour e && e.enabled);
+	}
+
+	/// <summary>The atlas frame an exSprite shows, when not the first (blocks: 1 single, 2 fused, 3 dead).</summary>
+	static string Frame(exSprite s)
+	{
+		int i = (int)typeof(exSprite).GetField("index", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(s);
+		return i > 0 ? " frame " + i : "";
 	}
 
 	/// <summary>The screen's stand-in: the scene's name, then each active object showing text or a
@@ -65,7 +72,10 @@ public static class Device
 			Vector3 p = cam == null ? go.transform.position : cam.WorldToScreenPoint(go.transform.position);
 			if (p.x < -100 || p.x > UnityEngine.Screen.width + 100 || p.y < -100 || p.y > UnityEngine.Screen.height + 100) continue;
 			string text = Text(go);
-			sb.AppendLine("  " + go.name + " at (" + Math.Round(p.x) + ", " + Math.Round(p.y) + ")" + (text != null ? ": \"" + text.Replace("\n", "\\n") + "\"" : ""));
+			exSprite sprite = (exSprite)go.GetComponent(typeof(exSprite));
+			Color32 c = sprite != null ? sprite.color : new Color();
+			sb.AppendLine("  " + go.name + " at (" + Math.Round(p.x) + ", " + Math.Round(p.y) + ")" + (text != null ? ": \"" + text.Replace("\n", "\\n") + "\"" : "")
+				+ (sprite != null ? " #" + c.r.ToString("X2") + c.g.ToString("X2") + c.b.ToString("X2") + Frame(sprite) : ""));
 		}
 		foreach (KeyValuePair<Rect, string> g in GUI.shown)
 			sb.AppendLine("  gui at (" + g.Key.x + ", " + (UnityEngine.Screen.height - g.Key.y) + "): " + g.Value);

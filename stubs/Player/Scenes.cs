@@ -13,7 +13,7 @@ public static partial class Scenes
 		Host.RegisterScene(Startup, BuildStartup);
 		RegisterBackgrounds();
 		RegisterStore();
-		Host.RegisterScene("Game", Camera0);
+		RegisterGame();
 		Host.RegisterScene("Menu Progress Intro", Camera0);
 	}
 
@@ -100,7 +100,7 @@ public static partial class Scenes
 		Add<Messenger>(Obj("Messenger", globals));
 		Add<InterSceneCommunicator>(Obj("InterSceneCommunicator", globals));
 		Add<ColorManager>(Obj("ColorManager", globals));
-		Add<BlockStyleManager>(Obj("BlockStyleManager", globals));
+		Add<BlockStyleManager>(Obj("BlockStyleManager", globals)).currentStyle = Add<exSprite>(Hidden(Obj("BlockStyle", globals)));
 		Add<BGManager>(Obj("BGManager", globals));
 		Add<AlertManager>(Obj("AlertManager", globals)).modalAlertPrefab = ModalAlertPrefab();
 		Add<FeatManager>(Obj("FeatManager", globals));
