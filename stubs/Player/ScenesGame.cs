@@ -1,5 +1,5 @@
-// The game scene for the modes GameNumber picks, with the arcade game's HUD, intro, pause menu and
-// outro, and the arcade results screen.
+// The game scene for every mode GameNumber picks (arcade, puzzle, tutorial, endless, practice), the
+// three results screens, and the tutorial menu that starts tutorials, puzzles, survival and practice.
 // Blocks fall in a 300-wide column at x = 0 onto the floor at y = -504.
 using System;
 using UnityEngine;
@@ -10,6 +10,9 @@ public static partial class Scenes
 	{
 		Host.RegisterScene("Game", BuildGame);
 		Host.RegisterScene("Arcade Results", BuildArcadeResults);
+		Host.RegisterScene("Puzzle Results", BuildPuzzleResults);
+		Host.RegisterScene("Endless Results", BuildEndlessResults);
+		Host.RegisterScene("Menu Tutorial", BuildMenuTutorial);
 	}
 
 	static void Set(object o, string field, object value) { o.GetType().GetField(field).SetValue(o, value); }
@@ -187,6 +190,21 @@ public static partial class Scenes
 		return tm;
 	}
 
+	static void BuildMenuTutorial()
+	{
+		Camera0();
+		Text("Title", null, 0, 480, "tutorials and more");
+		string[] items = { "Colours", "Combos", "Practice", "Puzzle 1", "Puzzle 2", "Puzzle 3", "Survival 1", "Survival 2", "Survival 3", "Survival 4", "Survival 5" };
+		float[] numbers = { 3.1f, 3.2f, 5.1f, 2.1f, 2.2f, 2.3f, 4.1f, 4.2f, 4.3f, 4.4f, 4.5f };
+		for (int i = 0; i < items.Length; i++)
+		{
+			MenuButton b = Button(items[i], null, i < 3 ? -160 : 160, i < 3 ? 300 - 100 * i : 380 - 90 * (i - 3), "", null, "Game");
+			b.prefOnPressName = "GameNumber";
+			b.prefOnPressValue = numbers[i];
+		}
+		Button("Back", null, 0, -480, "", null, "Menu Main");
+	}
+
 	// ---- results ----
 
 	static void BuildArcadeResults()
@@ -219,5 +237,49 @@ public static partial class Scenes
 		p.buttonsHolder = Obj("Buttons", go);
 		Button("Retry", p.buttonsHolder, -150, -450, "RetryPressed", go);
 		Button("Exit", p.buttonsHolder, 150, -450, "ExitPressed", go);
+	}
+
+	static void ResultButtons()
+	{
+		Add<AlertTrigger>(Obj("Alerts"));
+		Button("Retry", null, -150, -450, "", null, "Game");
+		Button("Exit", null, 150, -450, "", null, "Menu Tutorial");
+	}
+
+	static void BuildPuzzleResults()
+	{
+		Camera0();
+		Text("Title", null, 0, 480, "puzzle results");
+		GameOverArcade score = Obj<GameOverArcade>("Result");
+		score.scorePref = "LastScore";
+		score.scoreText = Text("Score", score.gameObject, 0, 400);
+		StarSet stars = Obj<StarSet>("Stars", null, 0, 320);
+		Add<PrefStars>(stars.gameObject).prefNameFloat = "PostGameStarScore";
+		for (int i = 1; i <= 3; i++)
+		{
+			Star star = Obj<Star>("Star" + i, stars.gameObject, -160 + 80 * i, 0);
+			foreach (string part in new[] { "empty", "half", "full" })
+				Set(star, part + "Sprite", Obj<exSprite>("Star" + i + " " + part, star.gameObject));
+			Set(stars, "star" + i, star);
+		}
+		PostGameSummary summary = Obj<PostGameSummary>("Summary");
+		summary.featsText = Obj<exSpriteFont>("Feats", summary.gameObject, -150, 100);
+		summary.advStatsText = Obj<exSpriteFont>("Stats", summary.gameObject, 150, 100);
+		ResultButtons();
+	}
+
+	static void BuildEndlessResults()
+	{
+		Camera0();
+		Text("Title", null, 0, 480, "survival results");
+		string[] lines = { "Level|PostGameLevelString|level ", "Time|PostGameSurvivalTime|seconds: ", "Score|PostGameSurvivalScore|score: ", "Best|BestSurvivalScore|best: " };
+		for (int i = 0; i < lines.Length; i++)
+		{
+			string[] l = lines[i].Split('|');
+			PrefText t = Add<PrefText>(Text(l[0], null, 0, 380 - 80 * i).gameObject);
+			t.prefix = l[2];
+			if (i == 0) t.prefNameString = l[1]; else t.prefNameInt = l[1];
+		}
+		ResultButtons();
 	}
 }
