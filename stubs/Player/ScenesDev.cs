@@ -28,7 +28,7 @@ public static partial class Scenes
 	{
 		GameObject capturer = Obj("ScreenCapturer", parent);
 		Add<ScreenCapturer>(capturer);
-		Button("Share Twitter", parent, -150, -480, "ShareTwitter", capturer);
-		Button("Share Facebook", parent, 150, -480, "ShareFacebook", capturer);
+		Button("Share Twitter", parent, -150, -540, "ShareTwitter", capturer);
+		Button("Share Facebook", parent, 150, -540, "ShareFacebook", capturer);
 	}
 }

@@ -139,8 +139,7 @@ public static partial class Scenes
 		Button("Quit", gm.pauseMenuArcade, 0, -50, "GameOverFromMenu", go);
 		Button("Customize", gm.pauseMenuArcade, 0, -150, "ShowCustomizeMenu", go);
 		gm.pauseMenuFeatsHolder = Obj("PauseFeats", gm.pauseMenuArcade, 0, -300);
-		gm.customizeMenu = Hidden(Obj("CustomizeMenu"));
-		Button("Back", gm.customizeMenu, 0, -450, "HideCustomizeMenu", go);
+		gm.customizeMenu = CustomizePanel(null, go);
 
 		gm.gameOutroWin = Hidden(Text("Win", null, 0, 0, "time's up!").gameObject);
 		gm.gameOutroLose = Hidden(Text("Lose", null, 0, 0, "game over").gameObject);
@@ -235,6 +234,7 @@ public static partial class Scenes
 		p.buttonsHolder = Obj("Buttons", go);
 		Button("Retry", p.buttonsHolder, -150, -450, "RetryPressed", go);
 		Button("Exit", p.buttonsHolder, 150, -450, "ExitPressed", go);
+		ShareButtons(p.buttonsHolder);
 	}
 
 	static void ResultButtons()

@@ -122,7 +122,7 @@ public class GameTests : GameTest
 		Assert.False(gm.activeGameObject.activeSelf);
 		Tap("Customize");
 		Assert.True(gm.customizeMenu.activeSelf && !gm.pauseMenuArcade.activeSelf);
-		Tap("Back");
+		Tap("Done");
 		Tap("Resume");
 		Wait(2);
 		Assert.NotEqual(time, gm.timerText.text);

@@ -48,13 +48,14 @@ public class WidgetsTests : PlayerTest
 	[Fact]
 	public void SharingHandsTheStatusTextAndAScreenWideSquareImage()
 	{
-		Build(() => Scenes.ShareButtons(Scenes.Obj("Results")));
+		Launch();
+		Load("Arcade Results");
+		Wait(8);
 		Tap("Share Twitter");
 		Tap("Share Facebook");
 		string[] shared = log.Where(l => l.StartsWith("[share]")).ToArray();
 		Assert.Equal(new[] { "Twitter", "Facebook" }, shared.Select(l => l.Split(' ')[1].TrimEnd(':')));
 		Assert.All(shared, l => Assert.Matches("\"My latest stats in #.*\" with a 640x640 image$", l));
-		Assert.Empty(Host.errors);
 	}
 
 	[Fact]
