@@ -36,7 +36,7 @@ public abstract class GameTest : PlayerTest
 		Assert.DoesNotContain(Host.errors, e => !expected.Any(e.Contains));
 	}
 
-	protected static readonly string[] serviceErrors = { "ReportHighScore", "ReportRankAchieved", "ShowRateUsIfTime" };
+	protected static readonly string[] serviceErrors = { "ShowRateUsIfTime" };
 }
 
 public class GameTests : GameTest
@@ -79,6 +79,18 @@ public class GameTests : GameTest
 	}
 
 	[Fact]
+	public void BlocksKeepComingOnTheSendTimerWhenTheNewestRestsShortOfTheDropPoint()
+	{
+		GameManager gm = Play(1.2f);
+		gm.dropHeight = -400;
+		Tap("Start");
+		Wait(5);
+		int landed = gm.blockArray.Count;
+		Wait(gm.sendInterval + 1);
+		Assert.True(gm.blockArray.Count > landed);
+	}
+
+	[Fact]
 	public void TheClockRunsOutThroughOvertimeThenRecordsAndTheNextSpeedAreSavedAndResultsLoad()
 	{
 		GameManager gm = Play(1.2f);
@@ -96,6 +108,7 @@ public class GameTests : GameTest
 
 		Assert.Equal("Arcade Results", Scene);
 		int score = PlayerPrefs.GetInt("PostGameScore");
+		Assert.Equal((float)score / PlayerPrefs.GetInt("PostGameTotalBlocks"), PlayerPrefs.GetFloat("PostGamePointsPerBlock"));
 		Assert.True(score > 2000);
 		Assert.Equal(score, PlayerPrefs.GetInt("BestArcadeScoreNormal"));
 		Assert.Equal(score, PlayerPrefs.GetInt("BestArcadeScoreTotal"));
