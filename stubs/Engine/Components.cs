@@ -24,7 +24,7 @@ namespace UnityEngine
 		public Mesh mesh { get { return m ?? (m = new Mesh()); } set { m = value; } }
 	}
 
-	public class Sprite : Object { internal Vector2 size = new Vector2(1, 1); }
+	public class Sprite : Object { internal Vector2 size = new Vector2(1, 1); internal Sprite() { } }
 
 	public enum TextureFormat { RGB24 }
 

@@ -7,7 +7,7 @@ namespace UnityEngine
 	public struct Vector2
 	{
 		public float x, y;
-		public Vector2(float x, float y) { this.x = x; this.y = y; }
+		internal Vector2(float x, float y) { this.x = x; this.y = y; }
 		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
@@ -20,7 +20,7 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) { this.x = x; this.y = y; z = 0; }
+		internal Vector3(float x, float y) { this.x = x; this.y = y; z = 0; }
 		public float this[int index]
 		{
 			get { return index == 0 ? x : index == 1 ? y : z; }
@@ -42,8 +42,8 @@ namespace UnityEngine
 
 	public struct Quaternion
 	{
-		public float x, y, z, w;
-		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+		internal float x, y, z, w;
+		internal Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 		public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
 
 		public static Quaternion AngleAxis(float angle, Vector3 axis)
@@ -126,7 +126,7 @@ namespace UnityEngine
 	{
 		public Vector3 center;
 		public Vector3 extents;
-		public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
+		internal Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
 		public Vector3 size { get { return extents * 2; } set { extents = value * 0.5f; } }
 		public Vector3 min { get { return center - extents; } set { SetMinMax(value, max); } }
 		public Vector3 max { get { return center + extents; } set { SetMinMax(min, value); } }
@@ -146,7 +146,7 @@ namespace UnityEngine
 
 	public struct Rect
 	{
-		public float x, y, width, height;
+		internal float x, y, width, height;
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
 		internal bool Contains(Vector2 p) { return p.x >= x && p.x < x + width && p.y >= y && p.y < y + height; }
 	}
@@ -155,7 +155,7 @@ namespace UnityEngine
 	{
 		public Vector3 origin { get; set; }
 		internal Vector3 direction;
-		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; }
+		internal Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; }
 	}
 
 	public struct RaycastHit

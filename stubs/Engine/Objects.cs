@@ -181,7 +181,7 @@ namespace UnityEngine
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
-	public class SerializeField : Attribute { }
+	internal class SerializeField : Attribute { }
 
 	public sealed class GameObject : Object
 	{
