@@ -24,14 +24,6 @@ public static partial class Scenes
 		Button("Back", null, 0, -500, level: "Menu Main");
 	}
 
-	/// <summary>A thumb the ThumbChooser can measure: a sprite of the given size.</summary>
-	public static GameObject Thumb(string name, GameObject parent, float w, float h)
-	{
-		SpriteRenderer r = Obj<SpriteRenderer>(name, parent);
-		r.sprite = new Sprite { size = new Vector2(w, h) };
-		return r.gameObject;
-	}
-
 	static void BuildStore()
 	{
 		Camera0();
@@ -43,7 +35,7 @@ public static partial class Scenes
 		chooser.thumbs = new GameObject[productIDs.Length];
 		for (int i = 0; i < productIDs.Length; i++)
 		{
-			GameObject thumb = Thumb("Store " + productIDs[i], row, 180, 180);
+			GameObject thumb = Sprite(Obj("Store " + productIDs[i], row), 180, 180).gameObject;
 			StoreTile tile = Add<StoreTile>(thumb);
 			tile.prefString = productIDs[i] == "iapEverything" || productIDs[i].StartsWith("music") ? productIDs[i] : "iap" + productIDs[i];
 			tile.purchasedGraphic = Text("Purchased " + productIDs[i], thumb, 0, -60, "Purchased").gameObject;
