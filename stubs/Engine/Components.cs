@@ -88,12 +88,11 @@ namespace UnityEngine
 		{
 			hitInfo = default(RaycastHit);
 			float t;
-			if (!enabledCollider || !Physics.Hit(ray, WorldBounds(), distance, out t)) return false;
+			if (!Physics.Hit(ray, WorldBounds(), distance, out t)) return false;
 			hitInfo.collider = this;
 			hitInfo.point = ray.origin + ray.direction * t;
 			return true;
 		}
-		internal bool enabledCollider = true;
 	}
 
 	public class BoxCollider : Collider

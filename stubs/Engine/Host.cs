@@ -11,9 +11,6 @@ namespace UnityEngine
 {
 	internal static class Host
 	{
-		[AttributeUsage(AttributeTargets.Field)]
-		internal class CopiedAttribute : Attribute { }
-
 		internal class Invocation { public MonoBehaviour target; public string method; public float at; }
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
@@ -24,7 +21,6 @@ namespace UnityEngine
 		internal static readonly List<string> sceneOrder = new List<string>();
 		internal static string pendingLevel;
 		internal static string loadedLevel = "";
-		internal static int frameCount;
 		internal static readonly List<string> errors = new List<string>();
 		static int building;
 
@@ -33,7 +29,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in objects) go.destroyed = true;
 			objects.Clear(); pendingDestroys.Clear(); invokes.Clear(); coroutines.Clear();
-			pendingLevel = null; loadedLevel = ""; frameCount = 0; building = 0;
+			pendingLevel = null; loadedLevel = ""; building = 0;
 			Time.time = 0; Time.timeScale = 1; errors.Clear();
 			Input.Reset(); Resources.registry.Clear(); GUI.Reset();
 		}
@@ -235,7 +231,6 @@ namespace UnityEngine
 		/// of frame, destroys, then a pending level load.</summary>
 		internal static void Frame()
 		{
-			frameCount++;
 			Time.time += Time.deltaTime;
 			Input.BeginFrame();
 			Input.SendMouseEvents();

@@ -84,10 +84,9 @@ namespace UnityEngine
 
 		static GameObject CopyTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
 		{
-			GameObject copy = new GameObject(source.name, false);
+			GameObject copy = new GameObject(source.name);
 			map[source] = copy;
 			copy.activeSelf = source.activeSelf;
-			copy.layer = source.layer;
 			Transform t = copy.transform, s = source.transform;
 			map[s] = t;
 			t.localPosition = s.localPosition; t.localRotation = s.localRotation; t.localScale = s.localScale;
@@ -104,16 +103,17 @@ namespace UnityEngine
 			return copy;
 		}
 
-		// Copies what Unity would serialise: public and [SerializeField] fields, remapping references
-		// into the cloned tree; engine-side state (enabled, sprites, text, sizes) comes along too.
+		// Copies what Unity would serialise: a script's public and [SerializeField] fields, remapping
+		// references into the cloned tree; engine and plugin state (enabled, sprites, text, colours,
+		// sizes) comes along too.
 		static void CopyFields(object from, object to, Dictionary<Object, Object> map)
 		{
 			for (Type type = from.GetType(); type != null && type != typeof(object); type = type.BaseType)
 			{
 				foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					bool engine = type.Assembly == typeof(Object).Assembly || f.IsDefined(typeof(Host.CopiedAttribute), false);
-					if (f.Name == "gameObject" || f.Name == "destroyed" || f.Name.StartsWith("lifecycle")) continue;
+					bool engine = type.Assembly.GetName().Name != "Game";
+					if (f.Name == "go" || f.Name == "destroyed" || f.Name.StartsWith("lifecycle")) continue;
 					if (!engine && !f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
 					if (f.IsNotSerialized || f.IsInitOnly || f.IsLiteral) continue;
 					object value;
@@ -189,10 +189,8 @@ namespace UnityEngine
 		internal bool activeSelf = true;
 		internal bool keep;
 		internal bool asset;
-		internal int layer;
 
-		internal GameObject(string name) : this(name, true) { }
-		internal GameObject(string name, bool wake)
+		internal GameObject(string name)
 		{
 			this.name = name;
 			Transform t = new Transform();

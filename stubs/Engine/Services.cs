@@ -53,7 +53,6 @@ namespace UnityEngine
 		}
 
 		public static void OpenURL(string url) { Debug.Log("[OpenURL] " + url); }
-		internal static string loadedLevelName { get { return Host.loadedLevel; } }
 	}
 
 	public enum FullScreenMovieControlMode { Full }
@@ -139,7 +138,6 @@ namespace UnityEngine
 		public static void SetString(string key, string value) { Set(key, value); }
 		public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
 		public static void DeleteAll() { Values.Clear(); Save(); }
-		internal static bool HasKey(string key) { return Values.ContainsKey(key); }
 	}
 
 	public static class Resources
@@ -199,7 +197,6 @@ namespace UnityEngine
 		/// <summary>Queues a pointer state for one frame: pressed (or moved while pressed) at a point, or released.</summary>
 		internal static void QueuePointer(float x, float y, bool down) { queued.Enqueue(new Pointer { at = new Vector3(x, y, 0), down = down }); }
 		internal static void QueueKey(string name) { queuedKeys.Enqueue(name); }
-		internal static bool Idle { get { return queued.Count == 0 && queuedKeys.Count == 0 && !held; } }
 
 		internal static void BeginFrame()
 		{
