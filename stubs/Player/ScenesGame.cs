@@ -199,6 +199,8 @@ public static partial class Scenes
 			b.prefOnPressName = "GameNumber";
 			b.prefOnPressValue = numbers[i];
 		}
+		Button("Tutorial Movie", null, -160, 0).showTutorialMovie1 = true;
+		Button("Gameplay Movie", null, -160, -100).showGameplayMovie1 = true;
 		Button("Back", null, 0, -480, "", null, "Menu Main");
 	}
 

@@ -102,6 +102,7 @@ public static partial class Scenes
 		string[][] links = { new[] { "Arcade", "Menu Arcade Chooser" }, new[] { "Tutorial", "Menu Tutorial" }, new[] { "Customize", "Menu Customize" },
 			new[] { "Achievements", "Menu Achievements" }, new[] { "Stats", "Menu Stats" }, new[] { "Store", "Menu Store Test" } };
 		for (int i = 0; i < links.Length; i++) Button(links[i][0], main, 0, 140 - i * 100, "", null, links[i][1]);
+		Button("Studio Site", main, 0, -460).showShibuyaSite = true;
 
 		Text("SpeedTitle", speed, 0, 420, "Choose a speed");
 		GameObject[] buttons = new GameObject[speeds.Length];
@@ -109,17 +110,10 @@ public static partial class Scenes
 		for (int i = 0; i < speeds.Length; i++)
 		{
 			float y = 300 - i * 90;
-			MenuButton b = Button(speeds[i], speed, -60, y, "SpeedClassChosen", mgr, "", 300, 80);
-			b.prefOnPressName = "SpeedButtonPressedB";
-			b.prefOnPressValue = i;
+			MenuButton b = SpeedTile(speed, i, y, "SpeedClassChosen", mgr, "SpeedButtonPressedB", i);
 			Sprite(b.gameObject, 300, 80);
 			buttons[i] = b.gameObject;
 			hi[i] = Text("HI " + speeds[i], speed, 200, y);
-			PrefLock l = Obj<PrefLock>(speeds[i] + " Lock", speed);
-			l.prefNameBool = "unlock_speed_" + (i + 1);
-			l.initUnlockedInt = i == 0 ? 1 : 0;
-			l.lockObjects = new[] { Text(speeds[i] + " Locked", speed, -60, y, speeds[i] + " (locked)").gameObject };
-			l.unlockObjects = new[] { b.gameObject };
 		}
 		m.speedButtonSlow = buttons[0]; m.speedButtonNormal = buttons[1]; m.speedButtonAdept = buttons[2]; m.speedButtonFury = buttons[3];
 		m.speedButtonReflex = buttons[4]; m.speedButtonMachine = buttons[5]; m.speedButtonGentleRain = buttons[6];
@@ -138,16 +132,36 @@ public static partial class Scenes
 		Button("Continue", overlay, 0, -120, "ContinuePressed", r.gameObject).transform.localPosition = new Vector3(0, -120, -1);
 	}
 
+	/// <summary>A speed's button, writing prefValue to prefOnPress; locked (PrefLock) until a game
+	/// unlocks the speed, Slow excepted.</summary>
+	static MenuButton SpeedTile(GameObject page, int i, float y, string message, GameObject target, string prefOnPress, float prefValue)
+	{
+		MenuButton b = Button(speeds[i], page, -60, y, message, target, "", 300, 80);
+		b.prefOnPressName = prefOnPress;
+		b.prefOnPressValue = prefValue;
+		PrefLock l = Obj<PrefLock>(speeds[i] + " Lock", page);
+		l.prefNameBool = "unlock_speed_" + (i + 1);
+		l.initUnlockedInt = i == 0 ? 1 : 0;
+		l.lockObjects = new[] { Text(speeds[i] + " Locked", page, -60, y, speeds[i] + " (locked)").gameObject };
+		l.unlockObjects = new[] { b.gameObject };
+		return b;
+	}
+
+	// The speed tiles write the arcade's GameNumber (1.1 Slow to 1.7 Gentle Rain) as the main
+	// menu's speed page does; the progress panel covers them until Progress OK.
 	static void BuildArcadeChooser()
 	{
 		Camera0();
 		ArcadeChooserManager a = Obj<ArcadeChooserManager>("ArcadeChooserManager");
 		a.speedContentHolder = Obj("SpeedContent");
 		Text("ArcadeTitle", a.speedContentHolder, 0, 420, "Arcade");
-		Button("Arcade Game", a.speedContentHolder, 0, 100, "SpeedTilePressed", a.gameObject, "", 300, 120);
+		for (int i = 0; i < speeds.Length; i++)
+			SpeedTile(a.speedContentHolder, i, 300 - i * 90, "SpeedTilePressed", a.gameObject, "GameNumber", 1f + (i + 1f) / 10f);
+		Button("Progress", a.speedContentHolder, 0, -300, "ToProgress", a.gameObject);
 		Button("Back", a.speedContentHolder, 0, -400, "", null, "Menu Main");
-		a.progressContentHolder = Obj("ProgressContent");
+		a.progressContentHolder = Hidden(Box(Obj("ProgressContent"), 640, 1136));
+		a.progressContentHolder.transform.localPosition = new Vector3(0, 0, -20);
 		Text("ProgressText", a.progressContentHolder, 0, 200, "Your progress");
-		Button("Progress OK", a.progressContentHolder, 0, -200, "ProgressOKPressed", a.gameObject);
+		Button("Progress OK", a.progressContentHolder, 0, -200, "ProgressOKPressed", a.gameObject).transform.localPosition = new Vector3(0, -200, -1);
 	}
 }

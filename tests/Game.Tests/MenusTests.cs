@@ -90,6 +90,25 @@ public class MenusTests : PlayerTest
 	}
 
 	[Fact]
+	public void TheArcadeChoosersSpeedTilesStartTheArcadeAtThatSpeedOnceTheProgressPanelCloses()
+	{
+		Launch();
+		PlayerPrefs.SetFloat("GameNumber", 3f); // the first-launch tutorial was the last game
+		PlayerPrefs.SetInt("unlock_speed_3", 1);
+		Load("Menu Arcade Chooser");
+		Assert.NotNull(Host.Find("Normal Locked"));
+		Tap("Progress");
+		Tap("Adept");
+		Assert.Equal("Menu Arcade Chooser", Scene); // the panel covers the tiles
+		Tap("Progress OK");
+		Assert.Null(Host.Find("ProgressText"));
+		Tap("Adept");
+		Assert.Equal("Game", Scene);
+		Wait(0.1f);
+		Assert.Equal(3, PlayerPrefs.GetInt("ArcadeSpeedClass"));
+	}
+
+	[Fact]
 	public void ADragOfMoreThan100PixelsOffAMenuButtonCancelsItsClick()
 	{
 		Launch();
