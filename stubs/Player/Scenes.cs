@@ -85,11 +85,12 @@ public static partial class Scenes
 
 	public static ModalAlert ModalAlertPrefab()
 	{
-		GameObject root = Obj("ModalAlert");
+		// A screen-wide backdrop behind its OK button stops taps reaching the screen beneath.
+		GameObject root = Box(Obj("ModalAlert"), 640, 1136);
 		ModalAlert alert = Add<ModalAlert>(root);
 		alert.header = Text("AlertHeader", root, 0, 120);
 		alert.body = Text("AlertBody", root, 0, 40);
-		Button("OK", root, 0, -120, "OnOKButton", root);
+		Button("OK", root, 0, -120, "OnOKButton", root).transform.localPosition = new Vector3(0, -120, -1);
 		// the rank alert's badges (old rank and new rank), hidden until SetRank
 		alert.newRankObject = Obj("NewRank", root);
 		alert.newRankObject.SetActive(false);
@@ -116,7 +117,8 @@ public static partial class Scenes
 		Add<InterSceneCommunicator>(Obj("InterSceneCommunicator", globals));
 		Add<ColorManager>(Obj("ColorManager", globals));
 		Add<BlockStyleManager>(Obj("BlockStyleManager", globals)).currentStyle = Add<exSprite>(Hidden(Obj("BlockStyle", globals)));
-		Add<BGManager>(Obj("BGManager", globals));
+		// The backgrounds that surviving speeds 3 to 7 unlock, one each (UnlockBGForSpeed).
+		Add<BGManager>(Obj("BGManager", globals)).bgLockIDs = new UnityScript.Lang.Array(new object[] { "greenscreen", "robo_girl", "shibuya_classic", "starry_eyes", "cute_panda" });
 		Add<AlertManager>(Obj("AlertManager", globals)).modalAlertPrefab = ModalAlertPrefab();
 		Add<FeatManager>(Obj("FeatManager", globals));
 		GameObject services = Obj("GoogleManager", globals);

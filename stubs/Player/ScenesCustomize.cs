@@ -134,16 +134,21 @@ public static partial class Scenes
 		preview.thumbnailSprite = Obj("Thumbnail", preview.gameObject);
 		Add<BGChooser>(Self(Button("Restore Background", more, 180, 150, "BGChanged", w: 240, h: 70)).gameObject);
 
-		ColorSetChooser sets = Obj<ColorSetChooser>("ColorSetChooser", more, -250, 20);
+		ColorSetChooser sets = Obj<ColorSetChooser>("ColorSetChooser", more, -250, 50);
 		sets.buttonHolder = Obj("SetButtons", sets.gameObject).transform;
+		// The strip drags (within ArrangeButtons' limits) on a surface behind the set buttons.
 		sets.swipeTile = Add<SwipeTiles>(sets.gameObject);
-		sets.swipeTile.frozen = true;
+		sets.swipeTile.snapEnabled = false;
+		sets.swipeTile.useXConstraints = true;
 		sets.swipeTile.tileHolder = sets.buttonHolder;
+		BoxCollider surface = Add<BoxCollider>(sets.gameObject);
+		surface.center = new Vector3(80, -100, 6);
+		surface.size = new Vector3(400, 400, 10);
 		sets.swipeNote = Text("SwipeNote", sets.gameObject, 200, 0, "Swipe for more sets").gameObject;
-		ColorManager cm = UnityEngine.Object.FindObjectOfType<ColorManager>();
-		sets.cSetDefault = new[] { cm.GetColorsByName("Ice"), cm.GetColorsByName("Mute") };
-		sets.cSetDefault[0].displayName = "Ice";
-		sets.cSetDefault[1].displayName = "Mute";
+		sets.everythingPref = "iapEverything";
+		sets.cSetDefault = Sets("Ice", "Mute");
+		sets.cSet1 = Sets("Tancolor", "Candy", "Lesscandy");
+		sets.cSet2 = Sets("Neon", "Italian", "Spaceship");
 		GameObject setButton = Obj("ColorSetButton");
 		sets.colorButtonPrefab = Add<ColorSetButton>(setButton);
 		sets.colorButtonPrefab.label = Add<exSpriteFont>(setButton);
@@ -173,7 +178,19 @@ public static partial class Scenes
 		Palette("Use Designed", "Test", more, 160, -50, 240);
 
 		Toggle("Sound Toggle", more, -160, -445, "PrefSFXEnabled", "Sound Effects");
-		Toggle("Music Toggle", more, 160, -445, "PrefMusicEnabled", "Music");
+	}
+
+	/// <summary>ColorManager's palettes of these names, each labelled with its name.</summary>
+	static ColorSet[] Sets(params string[] names)
+	{
+		ColorManager cm = UnityEngine.Object.FindObjectOfType<ColorManager>();
+		ColorSet[] sets = new ColorSet[names.Length];
+		for (int i = 0; i < names.Length; i++)
+		{
+			sets[i] = cm.GetColorsByName(names[i]);
+			sets[i].displayName = names[i];
+		}
+		return sets;
 	}
 
 	/// <summary>A button that sends Apply to a MenuColorButton on its child (MenuButton has an Apply of

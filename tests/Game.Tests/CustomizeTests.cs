@@ -79,6 +79,25 @@ public class CustomizeTests : PlayerTest
 	}
 
 	[Fact]
+	public void WithEverythingBoughtThePackSetsShowAndTheStripSwipesWithinItsLimits()
+	{
+		Launch();
+		PlayerPrefs.SetInt("iapEverything", 1);
+		OpenCustomize();
+		Tap("More");
+		ColorSetChooser sets = Find<ColorSetChooser>();
+		Assert.Equal(8, sets.buttonList.length);
+		Assert.True(sets.swipeNote.activeSelf);
+		Assert.Equal(-130, sets.buttonHolder.localPosition.x);
+		Device.Drag(300, 355, 100, 355); // below the buttons
+		Wait(1);
+		Assert.InRange(sets.buttonHolder.localPosition.x, -480, -300);
+		Device.Drag(100, 355, 600, 355);
+		Wait(1);
+		Assert.Equal(-130, sets.buttonHolder.localPosition.x);
+	}
+
+	[Fact]
 	public void ABoughtBackgroundIsStoredAndItsHandlerGetsTheHypeMessages()
 	{
 		Launch();

@@ -123,6 +123,24 @@ public class GameTests : GameTest
 	}
 
 	[Fact]
+	public void SurvivingSpeed3UnlocksTheFirstLockedBackgroundWhichCustomizeThenOffers()
+	{
+		GameManager gm = Play(1.3f);
+		Tap("Start");
+		Wait(3.5f);
+		gm.gameTimeLeft = 1;
+		Wait(12);
+		Assert.Equal("Arcade Results", Scene);
+		Assert.Equal(1, PlayerPrefs.GetInt("bgUnlockedgreenscreen"));
+		Assert.Contains(Find<AlertManager>().alerts, a => a.header == "New Background!");
+		Load("Menu Customize");
+		Wait(0.1f);
+		string[] shown = Find<MenuCustomizeManager>().backgroundChooser.GetThumbs().Select(t => t.GetComponent<BackgroundTile>().bgID).ToArray();
+		Assert.Equal(new[] { "city_silhouettes_day", "city_silhouettes_night", "greenscreen" }, shown.Take(3));
+		Assert.DoesNotContain("robo_girl", shown);
+	}
+
+	[Fact]
 	public void PauseStopsTheClockResumeRestartsItAndQuittingSavesWithoutUnlocking()
 	{
 		GameManager gm = Play(1.1f);
@@ -168,6 +186,8 @@ public class GameTests : GameTest
 		Assert.Equal("3", results.labelM.text);
 		Assert.Equal("New Record!", Find<ModalAlert>().header.text);
 		Assert.True(results.buttonsHolder.activeSelf);
+		Tap("Exit"); // the alert's backdrop takes it
+		Assert.Equal("Arcade Results", Scene);
 		Tap("OK");
 		Wait(0.1f);
 		Assert.Null(Find<ModalAlert>());

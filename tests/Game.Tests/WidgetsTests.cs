@@ -38,6 +38,7 @@ public class WidgetsTests : PlayerTest
 		Tap("PurchaseEverything");
 		Assert.True(Find<BGManager>().GetEverythingPurchased());
 		Assert.Equal("Everything", Find<ModalAlert>().header.text);
+		Tap("OK");
 
 		Tap("ResetFeatLevel");
 		Assert.Equal(1, feats.GetCurrentFeatLevel());
