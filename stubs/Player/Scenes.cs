@@ -71,6 +71,13 @@ public static partial class Scenes
 		return b;
 	}
 
+	/// <summary>Brings a button in front of the backdrop it stands on.</summary>
+	static void Front(MenuButton b)
+	{
+		Vector3 p = b.transform.localPosition;
+		b.transform.localPosition = new Vector3(p.x, p.y, -1);
+	}
+
 	/// <summary>Silent clips under the names the game's code uses.</summary>
 	public static AudioClip Clip(string name, float seconds = 1) { return new AudioClip(name, seconds); }
 
@@ -90,7 +97,7 @@ public static partial class Scenes
 		ModalAlert alert = Add<ModalAlert>(root);
 		alert.header = Text("AlertHeader", root, 0, 120);
 		alert.body = Text("AlertBody", root, 0, 40);
-		Button("OK", root, 0, -120, "OnOKButton", root).transform.localPosition = new Vector3(0, -120, -1);
+		Front(Button("OK", root, 0, -120, "OnOKButton", root));
 		// the rank alert's badges (old rank and new rank), hidden until SetRank
 		alert.newRankObject = Obj("NewRank", root);
 		alert.newRankObject.SetActive(false);

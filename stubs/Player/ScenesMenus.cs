@@ -128,8 +128,8 @@ public static partial class Scenes
 		GameObject overlay = r.reminderOverlay = Box(Obj("ReminderOverlay", r.gameObject, 0, 0), 640, 1136);
 		overlay.transform.localPosition = new Vector3(0, 0, -20);
 		Text("ReminderText", overlay, 0, 150, "Make it yours: backgrounds, colours and music in Customize");
-		Button("Settings", overlay, 0, 0, "SettingsPressed", r.gameObject, "Menu Customize").transform.localPosition = new Vector3(0, 0, -1);
-		Button("Continue", overlay, 0, -120, "ContinuePressed", r.gameObject).transform.localPosition = new Vector3(0, -120, -1);
+		Front(Button("Settings", overlay, 0, 0, "SettingsPressed", r.gameObject, "Menu Customize"));
+		Front(Button("Continue", overlay, 0, -120, "ContinuePressed", r.gameObject));
 	}
 
 	/// <summary>A speed's button, writing prefValue to prefOnPress; locked (PrefLock) until a game
@@ -162,6 +162,6 @@ public static partial class Scenes
 		a.progressContentHolder = Hidden(Box(Obj("ProgressContent"), 640, 1136));
 		a.progressContentHolder.transform.localPosition = new Vector3(0, 0, -20);
 		Text("ProgressText", a.progressContentHolder, 0, 200, "Your progress");
-		Button("Progress OK", a.progressContentHolder, 0, -200, "ProgressOKPressed", a.gameObject).transform.localPosition = new Vector3(0, -200, -1);
+		Front(Button("Progress OK", a.progressContentHolder, 0, -200, "ProgressOKPressed", a.gameObject));
 	}
 }

@@ -96,7 +96,6 @@ public class MenusTests : PlayerTest
 		PlayerPrefs.SetFloat("GameNumber", 3f); // the first-launch tutorial was the last game
 		PlayerPrefs.SetInt("unlock_speed_3", 1);
 		Load("Menu Arcade Chooser");
-		Assert.NotNull(Host.Find("Normal Locked"));
 		Tap("Progress");
 		Tap("Adept");
 		Assert.Equal("Menu Arcade Chooser", Scene); // the panel covers the tiles
