@@ -92,8 +92,9 @@ public static partial class Scenes
 
 	public static ModalAlert ModalAlertPrefab()
 	{
-		// A screen-wide backdrop behind its OK button stops taps reaching the screen beneath.
-		GameObject root = Box(Obj("ModalAlert"), 640, 1136);
+		// A backdrop behind its OK button stops taps reaching the screen beneath; 400 px taller
+		// than the screen, it still spans it while ModalAlert.Start drops the alert from 200 px up.
+		GameObject root = Box(Obj("ModalAlert"), 640, 1536);
 		ModalAlert alert = Add<ModalAlert>(root);
 		alert.header = Text("AlertHeader", root, 0, 120);
 		alert.body = Text("AlertBody", root, 0, 40);

@@ -179,15 +179,17 @@ public class GameTests : GameTest
 		Wait(0.5f);
 		Assert.InRange(int.Parse(results.scoreText.text), 1, 2499);
 		Assert.False(results.stars.fullStar0.activeSelf);
-		Wait(2);
+		while (Find<ModalAlert>() == null) Wait(0.02f);
+		Wait(0.02f);
+		Tap("Exit"); // the alert's backdrop takes it while the alert drops in
+		Assert.Equal("Arcade Results", Scene);
+		Wait(1);
 		Assert.Equal("2500", results.scoreText.text);
 		Assert.True(results.stars.fullStar0.activeSelf && results.stars.fullStar1.activeSelf && results.stars.emptyStar2.activeSelf);
 		Assert.True(results.holderSM.activeSelf && results.holder4X.activeSelf);
 		Assert.Equal("3", results.labelM.text);
 		Assert.Equal("New Record!", Find<ModalAlert>().header.text);
 		Assert.True(results.buttonsHolder.activeSelf);
-		Tap("Exit"); // the alert's backdrop takes it
-		Assert.Equal("Arcade Results", Scene);
 		Tap("OK");
 		Wait(0.1f);
 		Assert.Null(Find<ModalAlert>());
