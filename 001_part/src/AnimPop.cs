@@ -43,10 +43,11 @@ public class AnimPop : MonoBehaviour
 		
 		timer += Time.deltaTime;
 		
-		// Ends without setting endScale, so the final scale stays slightly above 1.
+		// Ends at exactly endScale.
 		if(timer >= duration)
 		{
 			animating = false;
+			transform.localScale = new Vector3(endScale, endScale, transform.localScale.z);
 			return;
 		}
 		

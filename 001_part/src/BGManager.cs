@@ -194,16 +194,17 @@ public class BGManager : MonoBehaviour
 		Debug.Log("setting bg to filename "+filePath);
 		
 		
-		GameObject newBGPrefab = GameObject.Instantiate(Resources.Load((string)filePath, typeof(GameObject))) as GameObject;
+		UnityEngine.Object newBGResource = Resources.Load((string)filePath, typeof(GameObject));
 		
 		// Falls back to the first background if the prefab fails to load; if that fails too
 		// nothing changes.
-		if(newBGPrefab == null) { // failed to load, instead load first background
-			newBGPrefab = GameObject.Instantiate(Resources.Load((string)bgFiles[0], typeof(GameObject))) as GameObject;
+		if(newBGResource == null) { // failed to load, instead load first background
+			newBGResource = Resources.Load((string)bgFiles[0], typeof(GameObject));
 		}
-		if(newBGPrefab == null) {
+		if(newBGResource == null) {
 			return;
 		}
+		GameObject newBGPrefab = GameObject.Instantiate(newBGResource) as GameObject;
 		
 		
 		// hide user bg and load new bg 

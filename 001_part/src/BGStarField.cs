@@ -117,6 +117,8 @@ public class BGStarField : MonoBehaviour
 		// The star is destroyed one second before the iTween move ends, after 0.5 to 1 s of
 		// travel.
 		Destroy(star, time - 1);
+		// Setting the colour made the star its own material, which goes with it.
+		Destroy(star.renderer.material, time - 1);
 
 		// The next shooting star spawns within 0.01 to 1 s, so several can be in flight at once.
 		shootStarTimer = Random.Range(0.01f, 1f);

@@ -99,6 +99,8 @@ public class BlockClass : MonoBehaviour
 		colorManager = FindObjectOfType<ColorManager>();
 		blockStyleManager = FindObjectOfType<BlockStyleManager>();
 		deleteMe = false;
+		exploding = false;
+		bSprite.gameObject.SetActive(true);
 		pressQueued = false;
 		targetScaleX = 1.0f;
 		targetScaleY = 1.0f;
@@ -726,8 +728,8 @@ public class BlockClass : MonoBehaviour
 	{
 		Mesh mesh = GetComponentInChildren<MeshFilter>().mesh;
 		
-		// Places the bottom of the mesh, without the buffer, at newY.
-		float tempy = newY - mesh.bounds.min[1] * transform.localScale.y;
+		// Places the bottom of the mesh one buffer above newY, so minY() returns newY.
+		float tempy = newY - mesh.bounds.min[1] * transform.localScale.y + bufferPixels;
 		
 		Vector3 position = transform.position;
 		position.y = tempy;

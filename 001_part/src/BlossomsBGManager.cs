@@ -73,21 +73,16 @@ public class BlossomsBGManager : MonoBehaviour
 		}
 		if (flareDampenTimer > 0f)
 		{
-			bool pastHalf = false;
 			float progress = 1f - flareDampenTimer / flareDampenLength;
 			if (progress > 0.5f)
 			{
 				progress = 1f - progress;
-				pastHalf = true;
 			}
 			progress *= 2f;
-			// Stays at 0 until progress is about 0.22; speed is only set while the ramp is rising,
-			// so it drops from 1 toward 0.14.
+			// Stays at 0 until progress is about 0.22; speed drops from 1 toward 0.14 while the
+			// ramp rises and recovers to 1 as it falls.
 			progress = Mathf.Clamp(progress * 1.8f - 0.4f, 0f, 1f);
-			if (!pastHalf)
-			{
-				flareParticles.playbackSpeed = 0.14f + 0.86f * (1f - progress);
-			}
+			flareParticles.playbackSpeed = 0.14f + 0.86f * (1f - progress);
 			flareDampenTimer -= Time.deltaTime;
 		}
 	}

@@ -111,12 +111,14 @@ public class ColorPreview : MonoBehaviour {
 			}
 			
 			int forceCandidate = -1;
+			int randomSince = 0;
 			// Counts sends since each colour was last chosen; the chosen colour resets to 0.
 			for (int i = 1; i < (sinceColors.Length); i++) {
 				Debug.Log("sincecolor " + i + " is " + sinceColors[i]);
 				if (i != nextColor) {
 					sinceColors[i]++;
 				} else {
+					randomSince = sinceColors[i] + 1;
 					sinceColors[i] = 0;
 				}
 			}
@@ -130,6 +132,8 @@ public class ColorPreview : MonoBehaviour {
 			
 			if (forceCandidate != -1) {
 				Debug.Log("FORCING SEND COLOR");
+				// The random pick is not sent after all, so it counts this send as absent.
+				if (nextColor < sinceColors.Length) sinceColors[nextColor] = randomSince;
 				nextColor = forceCandidate;
 				sinceColors[forceCandidate] = 0;
 			}

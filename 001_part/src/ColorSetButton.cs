@@ -38,7 +38,7 @@ public class ColorSetButton : MonoBehaviour {
 		colorManager = (ColorManager) FindObjectOfType(typeof(ColorManager));
 		if (colorManager == null) {
 			Debug.Log("Could not find color manager");
-		} else {
+		} else if (cSet != null) {
 			colorManager.SetColorsFromSet(cSet);
 			Debug.Log(string.Empty + cSet.c1.r + " " + cSet.c1.g + " ");
 		}

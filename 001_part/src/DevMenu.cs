@@ -52,9 +52,7 @@ public class DevMenu : MonoBehaviour{
 		alertManager = (AlertManager) FindObjectOfType(typeof(AlertManager));
 		// The alert text always names a single fixed speed, whichever were unlocked.
 		if(alertManager) alertManager.QueueSpeedAlert("New Speed Unlocked!" , "Gentle Rain" + " is now available!");
-		// FireAlerts runs even when the null check above failed, so a missing AlertManager throws
-		// here.
-		alertManager.FireAlerts();
+		if(alertManager) alertManager.FireAlerts();
 	}
 	
 	public virtual void HideInterface(){
@@ -82,14 +80,14 @@ public class DevMenu : MonoBehaviour{
 		ResetSong();
 		AlertManager alertManager = (AlertManager) FindObjectOfType(typeof(AlertManager));
 		if(alertManager) alertManager.QueueAlert("Purchases Reset" , "Purchases have been reset");
-		alertManager.FireAlerts();
+		if(alertManager) alertManager.FireAlerts();
 	}
 	public virtual void PurchaseEverything(){
 		// Same key-value convention as the other purchase flags: 1 means owned.
 		PlayerPrefs.SetInt("iapEverything" , 1);
 		AlertManager alertManager = (AlertManager) FindObjectOfType(typeof(AlertManager));
 		if(alertManager) alertManager.QueueAlert("Everything" , "Everything 'Purchased'");
-		alertManager.FireAlerts();
+		if(alertManager) alertManager.FireAlerts();
 	}
 	public virtual void ResetBGUnlocks(){
 		Debug.Log("Dev Reset Unlocks");
@@ -97,7 +95,7 @@ public class DevMenu : MonoBehaviour{
 		if(bgManager) bgManager.DevResetBGUnlocks();
 		AlertManager alertManager = (AlertManager) FindObjectOfType(typeof(AlertManager));
 		if(alertManager) alertManager.QueueAlert("Backgrounds Reset" , "BG unlocks have been reset");
-		alertManager.FireAlerts();
+		if(alertManager) alertManager.FireAlerts();
 	}
 
 	public virtual void UnlockBGs(){
@@ -105,7 +103,7 @@ public class DevMenu : MonoBehaviour{
 		if(bgManager) bgManager.DevUnlockBGs();
 		AlertManager alertManager = (AlertManager) FindObjectOfType(typeof(AlertManager));
 		if(alertManager) alertManager.QueueAlert("Backgrounds Unlocked" , "Unlockable BGs have been unlocked");
-		alertManager.FireAlerts();
+		if(alertManager) alertManager.FireAlerts();
 	}
 	
 	/// <summary>

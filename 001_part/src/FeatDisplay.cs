@@ -27,10 +27,12 @@ public class FeatDisplay : MonoBehaviour{
 		if(label != null) label.text = "" +currentLevel+ " | "+featManager.NameForFeatLevel(currentLevel);
 		if(levelLabel != null) levelLabel.text = "Progress Rank " +currentLevel+ ":";
 		if(rankLabel != null) rankLabel.text = featManager.NameForFeatLevel(currentLevel);
-		// Slot i shows the feat at index i of the current level, so the manager must supply one
-		// for each label.
+		// Slot i shows the feat at index i of the current level; a slot past the level's last
+		// feat is hidden.
 		for(int i = 0 ; i < featLabels.Length ; i++){
 			Feat feat = featManager.GetFeatAtLevel(i , currentLevel);
+			featLabels[i].gameObject.SetActive(feat != null);
+			if(feat == null) continue;
 			string prefName = feat.prefName;
 			bool featAchieved = feat.IsAchieved();
 			Debug.Log("Updating pref " + prefName + " to " + featAchieved);

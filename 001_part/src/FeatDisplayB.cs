@@ -89,10 +89,13 @@ public class FeatDisplayB : MonoBehaviour
             normalLevelElements.SetActive(false);
         }
 
-        // Slots beyond the number of feats at this rank get null and keep their previous text and
-        // checkbox state.
+        // Slots beyond the number of feats at this rank get null and are hidden.
         for (int i = 0; i < featLabels.Length; i++){
             Feat f = featManager.GetFeatAtLevel(i, currentFeatLevel);
+            if (featLabels[i] != null)
+                featLabels[i].gameObject.SetActive(f != null);
+            if (featCheckBoxes[i] != null)
+                featCheckBoxes[i].gameObject.SetActive(f != null);
             if (f != null){
                 string fDescription = f.description;
                 if (teaserMode)

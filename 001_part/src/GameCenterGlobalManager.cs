@@ -17,8 +17,10 @@ public class GameCenterGlobalManager : MonoBehaviour {
 	
 	public virtual void Awake() {
 		// Only the first manager survives; a later copy destroys its own game object.
-		if( FindObjectsOfType(typeof(GameCenterGlobalManager)).Length > 1 )
+		if( FindObjectsOfType(typeof(GameCenterGlobalManager)).Length > 1 ) {
 			Destroy( this.gameObject );
+			return;
+		}
 		// Kept across scene loads so the "scores" subscription stays alive.
 		DontDestroyOnLoad( this.gameObject );
 		

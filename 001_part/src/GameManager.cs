@@ -329,6 +329,7 @@ public class GameManager : MonoBehaviour
         stasisType = false;
         puzzleType = false;
         endlessType = false;
+        practiceType = false;
         float gameNum = PlayerPrefs.GetFloat("GameNumber");
         if (!(gameNum < 1) && !(gameNum >= 2))
         {

@@ -135,7 +135,7 @@ public class JSSceneManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Handlers are added and never removed, so the store keeps this object referenced.
+	/// Handlers are added here and removed in OnDestroy, so the store lets go of this object.
 	/// </summary>
 	private void ConfigureStoreKitEvents()
 	{
@@ -146,6 +146,17 @@ public class JSSceneManager : MonoBehaviour
 		EasyStoreKit.transactionCancelledEvent += new TransactionCancelledEventHandler(this.TransactionCancelled);
 		EasyStoreKit.restoreCompletedEvent += new RestoreCompletedEventHandler(this.RestoreCompleted);
 		EasyStoreKit.restoreFailedEvent += new RestoreFailedEventHandler(this.RestoreFailed);
+	}
+
+	public virtual void OnDestroy()
+	{
+		EasyStoreKit.productsLoadedEvent -= new ProductsLoadedEventHandler(this.ProductsLoaded);
+		EasyStoreKit.transactionPurchasedEvent -= new TransactionPurchasedEventHandler(this.TransactionPurchased);
+		EasyStoreKit.transactionFailedEvent -= new TransactionFailedEventHandler(this.TransactionFailed);
+		EasyStoreKit.transactionRestoredEvent -= new TransactionRestoredEventHandler(this.TransactionRestored);
+		EasyStoreKit.transactionCancelledEvent -= new TransactionCancelledEventHandler(this.TransactionCancelled);
+		EasyStoreKit.restoreCompletedEvent -= new RestoreCompletedEventHandler(this.RestoreCompleted);
+		EasyStoreKit.restoreFailedEvent -= new RestoreFailedEventHandler(this.RestoreFailed);
 	}
 
 	public virtual void ProductsLoaded(StoreKitProduct[] products)

@@ -89,7 +89,11 @@ public class MenuInterstitial : MonoBehaviour
 				}
 			}
 			Debug.Log(RuntimeServices.op_Addition("candidates length ", array.length));
-			// With no candidates, Range(0,0) returns 0 and array[0] is read from an empty array.
+			// With no candidates there is nothing to preview.
+			if (array.length == 0)
+			{
+				return;
+			}
 			int num = UnityEngine.Random.Range(0, array.length);
 			string bgID = array[num] as string;
 			Debug.Log(RuntimeServices.op_Addition("setting bg preview ", bgID));

@@ -116,10 +116,13 @@ public class PAManager : MonoBehaviour
 			}
 			else
 			{
-			   // Earlier targets fire once they reach world x 200; FireNextAnim then stops nothing
-			   // itself, the badge pauses the scroll via its own flow.
+			   // Earlier targets fire once they reach world x 200, and the scroll pauses until the
+			   // badge calls TargetAnimFinished.
 			   if (dollyTarget.position.x <= 200)
+			   {
+				   dollyMoving = false;
 		           FireNextAnim();
+			   }
 			}
 		}
 	}

@@ -72,10 +72,11 @@ public class PopOnWithDelay : MonoBehaviour
 				return;
 		
 			timer += Time.deltaTime;
-			// Leaves scale at the last step value just above 1.0, not exactly 1.0.
+			// Ends at exactly the end scale.
 			if (timer >= duration)
 			{
 				animating = false;
+				target.transform.localScale = new Vector3(endScale, endScale, target.transform.localScale.z);
 			}
 			else
 			{

@@ -10,14 +10,17 @@ public class RotatorAdvanced : MonoBehaviour {
 	public float rotateYCycleSecs=0;
 	public float rotateZCycleSecs=0;
 	public bool syncToClock=true;
+	/// <summary>
+	/// Free mode steps from the angles it last wrote, since an Euler readback folds X past 90.
+	/// </summary>
+	private Vector3 currentRotation;
 	
 	public new void Start (){
-		
+		currentRotation=gameObject.transform.localRotation.eulerAngles;
 	}
 	
 	public new void Update (){
 
-		Vector3 currentRotation=gameObject.transform.localRotation.eulerAngles;
 		
 		
 		// do any X rotation calcs
@@ -30,8 +33,7 @@ public class RotatorAdvanced : MonoBehaviour {
 				// same cycle stay in phase. For example, a 4 s cycle at 5 s gives 90 degrees.
 				rotx=((360*Mathf.Repeat(Time.time, rotateXCycleSecs)/rotateXCycleSecs));
 			}else{
-				// Free mode steps from the current Euler angle. Unity may report equivalent
-				// angles, which can make the motion jump.
+				// Free mode steps from the last angle written, not from the Euler readback.
 				rotx=Mathf.Repeat(currentRotation.x + (Time.deltaTime*360/rotateXCycleSecs),360);
 			}
 		}
@@ -63,6 +65,7 @@ public class RotatorAdvanced : MonoBehaviour {
 		
 		// All three axes are rewritten every frame, so any rotation set elsewhere is lost.
 		gameObject.transform.localRotation=Quaternion.Euler(rotx,roty,rotz);
+		currentRotation=new Vector3(rotx,roty,rotz);
 		
 		
 	}

@@ -58,8 +58,7 @@ public class SpriteEffects : MonoBehaviour {
 				applyAlpha();
 				animating = false;
 			}else{
-				// The alpha is linear over fadeTime, e.g. 0.25 s into a 0.5 s fade-in gives 0.5;
-				// timeElapsed is never reset, so a second fade ends at once.
+				// The alpha is linear over fadeTime, e.g. 0.25 s into a 0.5 s fade-in gives 0.5.
 				if(fadingIn) currentAlpha = timeElapsed/fadeTime;
 				else currentAlpha = 1-(timeElapsed/fadeTime);
 				applyAlpha();
@@ -68,6 +67,7 @@ public class SpriteEffects : MonoBehaviour {
 	}
 	
 	public void StartAnimating(){
+		timeElapsed = 0;
 		animating = true;
 	}
 	

@@ -114,9 +114,10 @@ public class SwipeTiles : MonoBehaviour
         }
         Debug.Log(("tiles: " + tileList.length));
         UnHighlightAll();
-        // A stored index larger than the list would throw inside SetAtTile. The stored value is
-        // not range-checked here.
-        SetAtTile(GetPosFromPrefs());
+        // A stored index past the list's end falls back to its last tile; an empty list sets
+        // nothing.
+        if (tileList.length == 0) return;
+        SetAtTile(Math.Min(GetPosFromPrefs(), tileList.length - 1));
         if (autoApply) ApplyTile();
     }
     public virtual void Update()
@@ -133,8 +134,8 @@ public class SwipeTiles : MonoBehaviour
     }
     public virtual void SnapToTile(int n)
     {
-        // Only n greater than length is rejected. n equal to length still indexes past the end.
-        if (tileList.length < n) return;
+        // An n at or past the end of the list is rejected.
+        if (tileList.length <= n) return;
         Debug.Log(("SnapToTile " + n));
         Transform target = (tileList[n] as Transform);
         if (!verticalSwipe)

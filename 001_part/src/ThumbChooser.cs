@@ -283,11 +283,11 @@ public class ThumbChooser : MonoBehaviour
 				{
 					if (preHeaderExtraSpace != 0)
 					{
-						thumbBounds.Encapsulate(thumbBounds.max - new Vector3(preHeaderExtraSpace, 0f, 0f));
+						thumbBounds.Encapsulate(thumbBounds.min - new Vector3(preHeaderExtraSpace, 0f, 0f));
 					}
 					if (postHeaderExtraSpace != 0)
 					{
-						thumbBounds.Encapsulate(thumbBounds.min + new Vector3(postHeaderExtraSpace, 0f, 0f));
+						thumbBounds.Encapsulate(thumbBounds.max + new Vector3(postHeaderExtraSpace, 0f, 0f));
 					}
 				}
 				else
@@ -333,11 +333,11 @@ public class ThumbChooser : MonoBehaviour
 				{
 					if (preHeaderExtraSpace != 0)
 					{
-						thumbBounds.Encapsulate(thumbBounds.max - new Vector3(preHeaderExtraSpace, 0f, 0f));
+						thumbBounds.Encapsulate(thumbBounds.min - new Vector3(preHeaderExtraSpace, 0f, 0f));
 					}
 					if (postHeaderExtraSpace != 0)
 					{
-						thumbBounds.Encapsulate(thumbBounds.min + new Vector3(postHeaderExtraSpace, 0f, 0f));
+						thumbBounds.Encapsulate(thumbBounds.max + new Vector3(postHeaderExtraSpace, 0f, 0f));
 					}
 				}
 				else

@@ -21,13 +21,12 @@ public class TouchSurface : MonoBehaviour
 		UnityEngine.Touch[] touches = Input.touches;
 		for (int i = 0; i < Extensions.get_length(touches); i++)
 		{
-			if (touches[i].phase == TouchPhase.Began)
+			if (touches[i].phase == TouchPhase.Began || touches[i].phase == TouchPhase.Ended)
 			{
 				Ray ray = Camera.main.ScreenPointToRay(touches[i].position);
 				RaycastHit hitInfo = default(RaycastHit);
 				if (collider.Raycast(ray, out hitInfo, 1000f))
 				{
-					// Inside the Began check, so the Ended branch below never runs from here.
 					if (touches[i].phase == TouchPhase.Began)
 					{
 						manager.ClickDownAtY(hitInfo.point.y);

@@ -38,8 +38,8 @@ public class TwinkleStarOptimized : MonoBehaviour
 			color.a = Mathf.Pow(brightness, 0.5f);
 			mySprite.color = color;
 		}
-		// Read through mySprite without the null check above, so a missing sprite throws here.
-		FadeFlasher fadeFlasher = (FadeFlasher)((Component)mySprite).gameObject.GetComponent(typeof(FadeFlasher));
+		// A missing sprite has no flasher to set up.
+		FadeFlasher fadeFlasher = mySprite != (UnityEngine.Object)null ? (FadeFlasher)((Component)mySprite).gameObject.GetComponent(typeof(FadeFlasher)) : null;
 		if (fadeFlasher != (UnityEngine.Object)null)
 		{
 			fadeFlasher.cycleLength = seconds;

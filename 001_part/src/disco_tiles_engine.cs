@@ -289,12 +289,12 @@ public class disco_tiles_engine : MonoBehaviour
 			}
 			else
 			{
-				// For a primitive, localPosition is set before parenting and is then read as world
-				// space, and the cube needs bgTile to have a renderer.
+				// A primitive is parented first too, so its position is relative to gridHolder, and
+				// the cube needs bgTile to have a renderer.
 				tiles[i] = GameObject.CreatePrimitive(PrimitiveType.Cube);
+				tiles[i].transform.parent = gridHolder;
 				tiles[i].transform.localScale = new Vector3(tileX, tileY, 0.1f);
 				tiles[i].transform.localPosition = new Vector3(posX, posY, 0f);
-				tiles[i].transform.parent = gridHolder;
 				tiles[i].renderer.material = bgTile.renderer.material;
 				tiles[i].AddComponent("BGColorGridWanderTile");
 			}

@@ -109,12 +109,13 @@ public class disco_tiles_engine_multi : MonoBehaviour
 			}
 			else
 			{
-				// Primitive tiles get no tile component, so the flare message and Update's
-				// GetComponent will fail on them.
+				// Primitive tiles get no tile component, so the flare message finds no receiver
+				// on them and Update passes them over. Parenting comes first, so the position is
+				// relative to gridHolder as in the prefab branch.
 				tiles[i] = GameObject.CreatePrimitive(PrimitiveType.Cube);
+				tiles[i].transform.parent = gridHolder;
 				tiles[i].transform.localScale = new Vector3(tileX, tileY, 0.1f);
 				tiles[i].transform.localPosition = new Vector3(posX, posY, 0f);
-				tiles[i].transform.parent = gridHolder;
 				tiles[i].renderer.material = bgTile.renderer.material;
 			}
 			column += 1f;
@@ -184,8 +185,12 @@ public class disco_tiles_engine_multi : MonoBehaviour
 	public virtual void Update()
 	{
 		// Every frame, one random tile takes on a new base colour, which appears at its next
-		// colour change.
+		// colour change; a primitive tile has no tile component and is passed over.
 		Color color = colorOptions[UnityEngine.Random.Range(0, colorOptions.Length)];
-		((BGColorGridWanderTileMulti)tiles[UnityEngine.Random.Range(0, tiles.Length)].GetComponent(typeof(BGColorGridWanderTileMulti))).baseColor = color;
+		BGColorGridWanderTileMulti tile = (BGColorGridWanderTileMulti)tiles[UnityEngine.Random.Range(0, tiles.Length)].GetComponent(typeof(BGColorGridWanderTileMulti));
+		if ((bool)(UnityEngine.Object)tile)
+		{
+			tile.baseColor = color;
+		}
 	}
 }

@@ -290,17 +290,26 @@ namespace UnityEngine
 			{
 				foreach (Transform t in go.transform.children.ToArray()) DestroyNow(t.gameObject);
 				if (go.activeInHierarchy) Sleep(go);
-				foreach (Component c in go.components) c.destroyed = true;
+				foreach (Component c in go.components.ToArray()) Destroyed(c);
 				go.destroyed = true;
 				if (go.transform.parentT != null) go.transform.parentT.children.Remove(go.transform);
 				objects.Remove(go);
 				return;
 			}
-			Component comp = (Component)o;
+			Component comp = o as Component;
+			if (comp == null) { o.destroyed = true; return; }
 			if (comp is Transform) return;
 			if (comp is Behaviour) Disable((Behaviour)comp);
-			comp.destroyed = true;
+			Destroyed(comp);
 			comp.gameObject.components.Remove(comp);
+		}
+
+		/// <summary>OnDestroy to a behaviour that had its Awake, then the component is gone.</summary>
+		static void Destroyed(Component c)
+		{
+			MonoBehaviour b = c as MonoBehaviour;
+			if (b != null && b.lifecycleAwoken) Message(b, "OnDestroy");
+			c.destroyed = true;
 		}
 
 		/// <summary>Runs frames for the given seconds of game time.</summary>

@@ -134,6 +134,21 @@ public class CustomizeTests : PlayerTest
 			Wait(0.5f);
 			Assert.Equal(file.Substring(file.LastIndexOf('/') + 1) + "(Clone)", Shown);
 		}
+		// The petals slow down with a flare and recover.
+		bgm.SetBackground("blossoms", true);
+		new MessageBGHypeFlare();
+		Wait(3);
+		Assert.Equal(1, Find<BlossomsBGManager>().flareParticles.playbackSpeed, 2);
+		// A grid with no tile prefab builds cubes around its holder.
+		disco_tiles_engine_multi grid = Scenes.Obj<disco_tiles_engine_multi>("Grid", null, 100, 0);
+		grid.gridHolder = Scenes.Obj("GridHolder", grid.gameObject).transform;
+		grid.colorOptions = new[] { Color.red };
+		grid.rowCount = grid.colCount = 2;
+		grid.bgTile = GameObject.CreatePrimitive(PrimitiveType.Cube);
+		Wait(0.1f);
+		Component[] cubes = grid.gridHolder.GetComponentsInChildren(typeof(BoxCollider));
+		Assert.Equal(4, cubes.Length);
+		Assert.All(cubes, c => Assert.Equal(55, Mathf.Abs(c.transform.localPosition.x)));
 		Assert.Empty(Host.errors);
 	}
 

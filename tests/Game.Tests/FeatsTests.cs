@@ -134,6 +134,11 @@ public class FeatsTests : PlayerTest
 		Assert.False(At("FeatRows").activeSelf);
 		Assert.True(At("Rank 16").activeSelf);
 		Assert.Equal("Grandmaster", Text("Rank 16/Feats/Feat1"));
+		// A three-row feat display at this one-feat rank hides its other rows.
+		FeatDisplay rows = Find<FeatDisplay>();
+		rows.featLabels = new[] { 1, 2, 3 }.Select(i => (FeatLabel)At("Rank 15/Feats/Feat" + i).GetComponent(typeof(FeatLabel))).ToArray();
+		rows.UpdateFeatsDisplay();
+		Assert.Equal(new[] { true, false, false }, rows.featLabels.Select(l => l.gameObject.activeSelf));
 		Assert.Empty(Host.errors);
 	}
 }

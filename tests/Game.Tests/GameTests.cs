@@ -75,6 +75,13 @@ public class GameTests : GameTest
 		Assert.Equal("110", gm.scoreText.text);
 		Assert.Equal("1", Host.Find("Count AC").GetComponent<TextMesh>().text);
 		Assert.NotNull(Host.Find("2X"));
+
+		// A block reset after it exploded takes presses again.
+		BlockClass reused = NextEmpty(gm);
+		reused.AnimExplode();
+		reused.ResetEverything();
+		Wait(0.1f);
+		Assert.True(!reused.exploding && !reused.didExplode() && reused.bSprite.gameObject.activeSelf);
 		NoErrorsBut(serviceErrors);
 	}
 

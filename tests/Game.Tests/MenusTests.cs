@@ -10,10 +10,15 @@ public class MenusTests : PlayerTest
 		Launch();
 		Launch();
 		Assert.Equal("Menu Progress Intro", Scene);
-		Wait(7);
+		Wait(3);
+		Assert.True(Host.Find("Badge 2").activeSelf);
+		float x = Host.Find("Dolly").transform.position.x;
+		Wait(0.1f);
+		Assert.Equal(x, Host.Find("Dolly").transform.position.x); // the scroll pauses while a badge pops
+		Wait(6);
 		Assert.Equal("Grandmaster", ((PABadgeAnim)Host.Find("Badge 7").GetComponent(typeof(PABadgeAnim))).rankLabel.text);
 		Assert.NotNull(Host.Find("FinalLine"));
-		Wait(4);
+		Wait(2);
 		Assert.Equal("Menu New Content", Scene);
 		Assert.NotNull(Host.Find("Buy"));
 		Assert.Null(Host.Find("Owned"));
@@ -21,7 +26,7 @@ public class MenusTests : PlayerTest
 		Assert.Equal("Menu Main", Scene);
 
 		Launch();
-		Wait(11);
+		Wait(13);
 		Assert.Equal("Menu Main", Scene);
 		Assert.Empty(Host.errors);
 	}

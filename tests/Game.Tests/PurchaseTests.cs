@@ -11,7 +11,7 @@ public class PurchaseTests : PlayerTest
 	{
 		Launch();
 		Launch();
-		Wait(10);
+		Wait(11);
 		Assert.Equal("Menu New Content", Scene);
 		Tap("Buy Everything");
 		Assert.Contains("[billing] purchase iapEverything: not completed, unpaid", log);

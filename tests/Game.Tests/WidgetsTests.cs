@@ -80,7 +80,7 @@ public class WidgetsTests : PlayerTest
 	[Fact]
 	public void RotatorsTurnTheirObjectOverFrames()
 	{
-		ChunkyRotator chunky = null; SlowRotator slow = null; RotateMe me = null; RotatorAdvanced clock = null, free = null; ImageRotator image = null;
+		ChunkyRotator chunky = null; SlowRotator slow = null; RotateMe me = null; RotatorAdvanced clock = null, free = null, freeX = null; ImageRotator image = null;
 		Build(() =>
 		{
 			chunky = Put<ChunkyRotator>("Chunky");
@@ -89,6 +89,8 @@ public class WidgetsTests : PlayerTest
 			(clock = Put<RotatorAdvanced>("Clock")).rotateZCycleSecs = 4;
 			(free = Put<RotatorAdvanced>("Free")).rotateZCycleSecs = 2;
 			free.syncToClock = false;
+			(freeX = Put<RotatorAdvanced>("FreeX")).rotateXCycleSecs = 2;
+			freeX.syncToClock = false;
 			image = Put<ImageRotator>("Image");
 		});
 		Wait(1.5f);
@@ -98,6 +100,7 @@ public class WidgetsTests : PlayerTest
 		Assert.Equal(91 * 0.01f * 180 / Mathf.PI, Euler(me).x, 1);
 		Assert.Equal(90 * t, Euler(clock).z, 1);
 		Assert.Equal(91 * 3, Euler(free).z, 1);
+		Assert.Equal(91 * 3, Euler(freeX).x, 1); // past 90, where the Euler readback folds
 		Assert.Equal(90 * t, Euler(image).z, 1);
 	}
 
@@ -250,7 +253,8 @@ public class WidgetsTests : PlayerTest
 	[Fact]
 	public void DragWidgetsFollowTheFingerGlideAndStayInBounds()
 	{
-		SurfaceDrag surface = null; Scroller scroller = null; SwipeTiles swipe = null;
+		SurfaceDrag surface = null; Scroller scroller = null; SwipeTiles swipe = null, stored = null;
+		PlayerPrefs.SetInt("stored", 5);
 		Build(() =>
 		{
 			surface = Scenes.Box(Scenes.Obj("Surface", null, 0, 300), 640, 100).AddComponent(typeof(SurfaceDrag)) as SurfaceDrag;
@@ -263,7 +267,12 @@ public class WidgetsTests : PlayerTest
 			swipe.tileHolder = Scenes.Obj("Holder", swipe.gameObject).transform;
 			swipe.tiles = new[] { 0, 300, 600 }.Select(x => Scenes.Obj("Tile", null, x, -300).transform).ToArray();
 			swipe.prefNameForPos = "swipe";
+			stored = Put<SwipeTiles>("Stored", 0, -500);
+			stored.tileHolder = Scenes.Obj("Holder", stored.gameObject).transform;
+			stored.tiles = new[] { 0, 300 }.Select(x => Scenes.Obj("Tile", null, x, -500).transform).ToArray();
+			stored.prefNameForPos = "stored";
 		});
+		Assert.Equal(-300, stored.tileHolder.localPosition.x); // a stored position past the last tile starts at the last
 		Device.Drag(320, 868, 320, 968);
 		Wait(0.5f);
 		Assert.Equal(480.2f, surface.transform.localPosition.y, 1);
@@ -283,6 +292,15 @@ public class WidgetsTests : PlayerTest
 		Wait(0.5f);
 		Assert.Equal(-300, swipe.tileHolder.localPosition.x, 1);
 		Assert.Equal(1, PlayerPrefs.GetInt("swipe"));
+
+		// A row of thumbs keeps its header space in front of the first thumb.
+		ThumbChooser row = Put<ThumbChooser>("Row", 0, 450);
+		row.preHeaderExtraSpace = 40;
+		GameObject thumb = Scenes.Obj("Thumb");
+		Scenes.Add<BoxCollider2D>(thumb).size = new Vector2(100, 100);
+		row.LoadThumbs(new[] { thumb });
+		Wait(0.02f);
+		Assert.Equal(140, ((BoxCollider2D)row.GetComponent(typeof(BoxCollider2D))).size.x, 1);
 	}
 
 	[Fact]
