@@ -69,7 +69,7 @@ public class DevMenu : MonoBehaviour{
 	
 	public virtual void NextFeatLevel(){
 		featManager.DevNextFeatLevel();
-		alertManager.FireAlerts();
+		if(alertManager) alertManager.FireAlerts();
 	}
 	
 	public virtual void ResetPurchases(){
